@@ -2,7 +2,6 @@ using BepInEx;
 using UnityEngine;
 using System.Collections.Generic;
 using DiskCardGame;
-using GBC;
 using System.IO;
 using BepInEx.Bootstrap;
 using BepInEx.Logging;
@@ -274,4 +273,28 @@ namespace Act2Expansion
 
 	}
 
+}
+
+/// <summary>
+/// The Poltergeist's attack: the number of empty slots on the side opposing it.
+/// </summary>
+public class PolterGeistBehavior : VariableStatBehaviour
+{
+	/// <summary>
+	/// Registers the attack stat icon and the special ability that goes with it.
+	/// </summary>
+	public static NewSpecialAbility InitStatIconAndAbility()
+	{
+		StatIconInfo info = ScriptableObject.CreateInstance<StatIconInfo>();
+		info.rulebookName = "Poltergeist";
+		info.rulebookDescription = "The value represented with this sigil will be equal to the number of empty spaces on the opposing side of the board.";
+		info.appliesToAttack = true;
+		return new NewSpecialAbility(typeof(PolterGeistBehavior), new SpecialAbilityIdentifier("lordarel.inscryption.act2expansion", "Poltergeist"), info);
+	}
+
+	protected override int GetStatValue()
+	{
+		List<CardSlot> opposingSlots = base.Card.OpponentCard ? Singleton<BoardManager>.Instance.PlayerSlotsCopy : Singleton<BoardManager>.Instance.OpponentSlotsCopy;
+		return opposingSlots.FindAll((CardSlot slot) => slot.Card == null).Count;
+	}
 }

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using System.Reflection.Emit;
-using UnityEngine.SceneManagement;
 using System;
 using System.Runtime;
 using static DiskCardGame.Ability;

@@ -7,7 +7,6 @@ using UnityEngine;
 using APIPlugin;
 using Infiniscryption.Spells;
 using Infiniscryption.Spells.Sigils;
-using BepInEx.Configuration;
 namespace Act2Expansion{
 public partial class Plugin : BaseUnityPlugin
 {

@@ -10,6 +10,7 @@ using MonoMod.Cil;
 using Mono.Cecil.Cil;
 using Infiniscryption.Spells;
 using Infiniscryption.Spells.Sigils;
+using Sigils = Infiniscryption.Spells.Sigils;
 
 namespace Act2Expansion;
 

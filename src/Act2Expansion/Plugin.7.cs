@@ -9,7 +9,6 @@ using DiskCardGame;
 using UnityEngine;
 using BepInEx.Logging;
 using System.Runtime.CompilerServices;
-using Pixelplacement;
 using Infiniscryption.Spells.Sigils;
 
 
@@ -372,6 +371,60 @@ namespace Act2Expansion
 			}
 		}
 
+		/// <summary>
+		/// The card in the targeted slot, on either side, gains 1 attack and 1 health.
+		/// </summary>
+		public class Statsupspell : AbilityBehaviour
+		{
+			public static Ability ability;
+
+			public override Ability Ability
+			{
+				get
+				{
+					return Statsupspell.ability;
+				}
+			}
+
+			public override bool RespondsToSlotTargetedForAttack(CardSlot slot, PlayableCard attacker)
+			{
+				return slot.Card != null;
+			}
+
+			public override IEnumerator OnSlotTargetedForAttack(CardSlot slot, PlayableCard attacker)
+			{
+				slot.Card.AddTemporaryMod(new CardModificationInfo(1, 1));
+				yield return base.LearnAbility(0.5f);
+			}
+		}
+
+		/// <summary>
+		/// The card in the targeted slot gains Stoated, and so turns into a Stoat at the start of the next turn.
+		/// </summary>
+		public class TurntoStoat : AbilityBehaviour
+		{
+			public static Ability ability;
+
+			public override Ability Ability
+			{
+				get
+				{
+					return TurntoStoat.ability;
+				}
+			}
+
+			public override bool RespondsToSlotTargetedForAttack(CardSlot slot, PlayableCard attacker)
+			{
+				return slot.Card != null;
+			}
+
+			public override IEnumerator OnSlotTargetedForAttack(CardSlot slot, PlayableCard attacker)
+			{
+				slot.Card.AddTemporaryMod(new CardModificationInfo(Stoated.ability));
+				yield return base.LearnAbility(0.5f);
+			}
+		}
+
 		public class Ambidextrous : AbilityBehaviour
 		{
 			public static Ability ability;
@@ -397,6 +450,32 @@ namespace Act2Expansion
 				// With both arguments null, the draw comes from the default deck pile.
 				yield return Singleton<CardDrawPiles>.Instance.DrawCardFromDeck(null, null);
 				yield break;
+			}
+		}
+
+		/// <summary>
+		/// At the start of the next turn, on either side, the card turns into a Stoat.
+		/// </summary>
+		public class Stoated : AbilityBehaviour
+		{
+			public static Ability ability;
+
+			public override Ability Ability
+			{
+				get
+				{
+					return Stoated.ability;
+				}
+			}
+
+			public override bool RespondsToUpkeep(bool playerUpkeep)
+			{
+				return true;
+			}
+
+			public override IEnumerator OnUpkeep(bool playerUpkeep)
+			{
+				yield return base.Card.TransformIntoCard(CardLoader.GetCardByName("Stoat"));
 			}
 		}
 
@@ -476,7 +555,7 @@ namespace Act2Expansion
 					else if (randomnum == 8)
 					{
 						Plugin.Log.LogWarning("Flying Triggered");
-						slot.Card.AddTemporaryMod(new CardModificationInfo(Ability.SubmergeSquid));
+						slot.Card.AddTemporaryMod(new CardModificationInfo(Ability.Flying));
 					}
 					else if (randomnum == 9)
 					{
@@ -498,9 +577,9 @@ namespace Act2Expansion
 						foreach (CardSlot cardSlot in Singleton<BoardManager>.Instance.AllSlots)
 						{
 							Plugin.Log.LogWarning("1 Damage to all triggered");
-							if (cardSlot.Card == null)
+							if (cardSlot.Card != null)
 							{
-								yield return slot.Card.TakeDamage(1, attacker);
+								yield return cardSlot.Card.TakeDamage(1, attacker);
 							}
 						}
 					}
@@ -701,6 +780,102 @@ namespace Act2Expansion
 			}
 		}
 
+		/// <summary>
+		/// Creates the named card in each free slot beside the card.
+		/// </summary>
+		private static IEnumerator CreateCardsBeside(PlayableCard card, string name)
+		{
+			foreach (CardSlot slot in new List<CardSlot> { Singleton<BoardManager>.Instance.GetAdjacent(card.Slot, true), Singleton<BoardManager>.Instance.GetAdjacent(card.Slot, false) })
+			{
+				if (slot != null && slot.Card == null)
+				{
+					yield return Singleton<BoardManager>.Instance.CreateCardInSlot(CardLoader.GetCardByName(name), slot, 0.15f, true);
+				}
+			}
+		}
+
+		/// <summary>
+		/// The "Revenant Summon" sigil: at the end of its owner's turn a Revenant comes into each free slot
+		/// beside the card, as DraugrSummon does with Draugr.
+		/// </summary>
+		public class QuadrupleStrike : AbilityBehaviour
+		{
+			public static Ability ability;
+
+			public override Ability Ability
+			{
+				get
+				{
+					return QuadrupleStrike.ability;
+				}
+			}
+
+			public override bool RespondsToTurnEnd(bool playerTurnEnd)
+			{
+				return base.Card != null && base.Card.OpponentCard != playerTurnEnd;
+			}
+
+			public override IEnumerator OnTurnEnd(bool playerTurnEnd)
+			{
+				yield return CreateCardsBeside(base.Card, "Revenant");
+			}
+		}
+
+		/// <summary>
+		/// When the card lands on the board, a Wall comes into each free slot beside it.
+		/// </summary>
+		public class WallBuilder : AbilityBehaviour
+		{
+			public static Ability ability;
+
+			public override Ability Ability
+			{
+				get
+				{
+					return WallBuilder.ability;
+				}
+			}
+
+			public override bool RespondsToResolveOnBoard()
+			{
+				return true;
+			}
+
+			public override IEnumerator OnResolveOnBoard()
+			{
+				yield return CreateCardsBeside(base.Card, "wall");
+			}
+		}
+
+		/// <summary>
+		/// When the card lands on the board, it throws a BO0MB0MB! into its opposing slot if that is free.
+		/// </summary>
+		public class Bombthrower : AbilityBehaviour
+		{
+			public static Ability ability;
+
+			public override Ability Ability
+			{
+				get
+				{
+					return Bombthrower.ability;
+				}
+			}
+
+			public override bool RespondsToResolveOnBoard()
+			{
+				return true;
+			}
+
+			public override IEnumerator OnResolveOnBoard()
+			{
+				if (base.Card.Slot.opposingSlot.Card == null)
+				{
+					yield return Singleton<BoardManager>.Instance.CreateCardInSlot(CardLoader.GetCardByName("Explosiondropbomb"), base.Card.Slot.opposingSlot, 0.15f, true);
+				}
+			}
+		}
+
 		public class DropBombs : Strafe
 		{
 			public static Ability ability;
@@ -724,6 +899,95 @@ namespace Act2Expansion
 					yield return Singleton<BoardManager>.Instance.CreateCardInSlot(CardLoader.GetCardByName("DropBomb"), cardSlot, 0.1f, true);
 				}
 				yield break;
+			}
+		}
+
+		public partial class ActivatedMove
+		{
+			/// <summary>
+			/// Moves the card one slot in its direction, turning round when that way is missing or taken; when
+			/// both are, it stays.
+			/// </summary>
+			protected IEnumerator DoStrafe(CardSlot toLeft, CardSlot toRight)
+			{
+				CardSlot destination = movingLeft ? toLeft : toRight;
+				if (destination == null || destination.Card != null)
+				{
+					movingLeft = !movingLeft;
+					destination = movingLeft ? toLeft : toRight;
+				}
+				if (destination != null && destination.Card == null)
+				{
+					Singleton<BoardManager>.Instance.AssignCardToSlot(base.Card, destination);
+				}
+				yield break;
+			}
+		}
+
+		/// <summary>
+		/// The card gains Flying when it lands, so it strikes the opponent directly. From the end of its owner's
+		/// turn to its owner's next upkeep it is up in the sky: face-down under the sky art, so opposing attacks
+		/// go to its owner.
+		/// </summary>
+		public class SoaringSkyes : AbilityBehaviour
+		{
+			public static Ability ability;
+
+			public override Ability Ability
+			{
+				get
+				{
+					return SoaringSkyes.ability;
+				}
+			}
+
+			public override bool RespondsToResolveOnBoard()
+			{
+				return true;
+			}
+
+			public override IEnumerator OnResolveOnBoard()
+			{
+				base.Card.AddTemporaryMod(new CardModificationInfo(Ability.Flying));
+				yield break;
+			}
+
+			public override bool RespondsToTurnEnd(bool playerTurnEnd)
+			{
+				return base.Card.OpponentCard != playerTurnEnd;
+			}
+
+			public override IEnumerator OnTurnEnd(bool playerTurnEnd)
+			{
+				base.Card.SetFaceDown(true, Plugin.texSprite2);
+				yield break;
+			}
+
+			public override bool RespondsToUpkeep(bool playerUpkeep)
+			{
+				return base.Card.OpponentCard != playerUpkeep;
+			}
+
+			public override IEnumerator OnUpkeep(bool playerUpkeep)
+			{
+				base.Card.SetFaceDown(false);
+				yield break;
+			}
+		}
+
+		/// <summary>
+		/// Soaring Skyes under its own ability id, for the bomb that Dr0pCag3 drops.
+		/// </summary>
+		public class SkyBombDrop : SoaringSkyes
+		{
+			public static new Ability ability;
+
+			public override Ability Ability
+			{
+				get
+				{
+					return SkyBombDrop.ability;
+				}
 			}
 		}
 

@@ -5,23 +5,15 @@ using UnityEngine;
 using BepInEx;
 using DiskCardGame;
 using APIPlugin;
-using InscryptionAPI.Dialogue;
-using InscryptionAPI.Card;
 using System.Linq;
 using HarmonyLib;
-using GBC;
-using UnityEngine.UI;
 using Infiniscryption.Spells.Sigils;
 
 using static Act2Expansion.Plugin;
 using Act2Expansion;
-using InscryptionAPI.Helpers;
 
 namespace Act2Expansion
 {
-    [BepInPlugin("lordarel.inscryption.act2expansion", "LorsaNix", "0.1.0")]
-    [BepInDependency("cyantist.inscryption.api", BepInDependency.DependencyFlags.HardDependency)]
-    [BepInDependency("zorro.inscryption.infiniscryption.spells", BepInDependency.DependencyFlags.HardDependency)]
     public partial class Plugin : BaseUnityPlugin
     {
         public partial class EdaxioTorso : AbilityBehaviour
@@ -580,6 +572,52 @@ namespace Act2Expansion
                             if (slot.Card != null)
                                 yield return slot.Card.TakeDamage(99999, null);
                     }
+                }
+            }
+        }
+
+        /// <summary>
+        /// When this card dies, the whole hand is discarded, as with the pearl. Then, if the player's row is Wall,
+        /// Wall-droid, Wall-droid, Wall, it is rebuilt as the four pieces of the Fortress; any other row is cleared.
+        /// </summary>
+        public class PowerCore : AbilityBehaviour
+        {
+            public static Ability ability;
+
+            public override Ability Ability
+            {
+                get
+                {
+                    return PowerCore.ability;
+                }
+            }
+            public override bool RespondsToDie(bool wasSacrifice, PlayableCard killer)
+            {
+                return true;
+            }
+            public override IEnumerator OnDie(bool wasSacrifice, PlayableCard killer)
+            {
+                yield return base.PreSuccessfulTriggerSequence();
+                foreach (PlayableCard card in Singleton<PlayerHand>.Instance.CardsInHand.FindAll((PlayableCard x) => x != Singleton<PlayerHand>.Instance.ChoosingSlotCard))
+                {
+                    card.SetInteractionEnabled(false);
+                    card.Anim.PlayDeathAnimation(true);
+                    Destroy(card.gameObject, 1f);
+                    Singleton<PlayerHand>.Instance.RemoveCardFromHand(card);
+                }
+                yield return base.LearnAbility(0.5f);
+                bool fortress = Singleton<BoardManager>.Instance.PlayerSlotsCopy.ConvertAll((CardSlot slot) => slot.Card?.Info.name)
+                    .SequenceEqual(new List<string> { "wall", "waldroid", "waldroid", "wall" });
+                foreach (CardSlot slot in Singleton<BoardManager>.Instance.PlayerSlotsCopy)
+                    if (slot.Card != null)
+                        yield return slot.Card.TakeDamage(99999, null);
+                if (fortress)
+                {
+                    yield return new WaitForSeconds(0.5f);
+                    yield return Singleton<BoardManager>.Instance.CreateCardInSlot(CardLoader.GetCardByName("Fortressleftside"), Singleton<BoardManager>.Instance.PlayerSlotsCopy[0], 1f, true);
+                    yield return Singleton<BoardManager>.Instance.CreateCardInSlot(CardLoader.GetCardByName("Fortressleftmid"), Singleton<BoardManager>.Instance.PlayerSlotsCopy[1], 1f, true);
+                    yield return Singleton<BoardManager>.Instance.CreateCardInSlot(CardLoader.GetCardByName("Fortressrightmid"), Singleton<BoardManager>.Instance.PlayerSlotsCopy[2], 1f, true);
+                    yield return Singleton<BoardManager>.Instance.CreateCardInSlot(CardLoader.GetCardByName("Fortressrightside"), Singleton<BoardManager>.Instance.PlayerSlotsCopy[3], 1f, true);
                 }
             }
         }

@@ -5,6 +5,7 @@ using APIPlugin;
 using System.IO;
 using UnityEngine;
 using System;
+using static Act2Expansion.Plugin;
 
 namespace ZalvoNo
 {
