@@ -61,7 +61,7 @@ namespace DiskCardGame
 
     public enum View { Default, Board }
 
-    public enum CursorType { Default, Sacrifice, Target }
+    public enum CursorType { Sacrifice, Target }
 
     public class CardAppearanceBehaviour
     {

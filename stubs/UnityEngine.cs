@@ -59,7 +59,6 @@ namespace UnityEngine
         {
             var component = (Component)Activator.CreateInstance(componentType, true);
             component.gameObject = this;
-            component.name = name;
             componentType.GetMethod("Awake", BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic)
                 ?.Invoke(component, BindingFlags.DoNotWrapExceptions, null, null, null);
             return component;
