@@ -41,7 +41,7 @@ public abstract class Game
     protected static PlayableCard ToHand(string name)
     {
         Run(Singleton<CardSpawner>.Instance.SpawnCardToHand(CardLoader.GetCardByName(name), 0f));
-        return Hand.CardsInHand.Last();
+        return Hand.CardsInHand.LastOrDefault();
     }
 
     /// <summary>The player plays the card from the hand onto that slot, answering any choice with the given slots.</summary>
