@@ -24,7 +24,7 @@ namespace DiskCardGame
         DrawCopyOnDeath,
         // The numbers that the older plugin gives by value.
         DrawRabbits = 9,
-        Transformer,
+        IceCube,
         DoubleStrike,
         Tutor,
         GainGemBlue,
@@ -469,6 +469,9 @@ namespace DiskCardGame
             if (!OpponentCard)
                 yield return Singleton<ResourcesManager>.Instance.AddBones(1, slot);
             yield return Trigger(receiver => receiver.RespondsToDie(wasSacrifice, killer), receiver => receiver.OnDie(wasSacrifice, killer));
+            // The game's ice cube sigil: the linked card takes the freed slot.
+            if (HasAbility(Ability.IceCube) && Info.iceCube != null)
+                yield return Singleton<BoardManager>.Instance.CreateCardInSlot(Info.iceCube, slot);
         }
 
         // The stand-in takes no pointer input, so there is nothing to enable.

@@ -273,6 +273,13 @@ public class SigilTests : Game
     }
 
     [Fact]
+    public void PhoenixTurnsToAshWhenItDies()
+    {
+        Run(Place("Phoenix", 0).Die(false));
+        Assert.Equal(new[] { "Ash", null, null, null }, Row());
+    }
+
+    [Fact]
     public void MeteorShowerHitsEveryCardOnBothSides()
     {
         PlayableCard own = Place("TyrantDraugr", 0);

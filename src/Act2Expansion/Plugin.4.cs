@@ -224,12 +224,12 @@ namespace Act2Expansion
                 CardMetaCategory.Part1Rulebook
             };
 
-            // The Transformer sigil works together with the IceCubeIdentifier passed below, which
+            // The IceCube sigil works together with the IceCubeIdentifier passed below, which
             // names Ash as the card linked to Phoenix.
             List<Ability> abilities = new List<Ability>()
             {
                 Ability.ExplodeOnDeath,
-                Ability.Transformer
+                Ability.IceCube
 
             };
 
