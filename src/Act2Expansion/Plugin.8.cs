@@ -425,9 +425,11 @@ namespace Act2Expansion
                 else
                 {
                     // If at most one side is free, the card is replaced by a copy in its own slot.
-                    // One free side gives two copies, and no free side gives one.
+                    // One free side gives two copies, and no free side gives one. The slot is kept
+                    // first, since dying takes the card out of it.
+                    CardSlot ownSlot = base.Card.Slot;
                     yield return base.Card.Die(true, null, true);
-                    yield return Singleton<BoardManager>.Instance.CreateCardInSlot(CardLoader.GetCardByName("MagetosisCard"), base.Card.Slot, 0.15f, true);
+                    yield return Singleton<BoardManager>.Instance.CreateCardInSlot(CardLoader.GetCardByName("MagetosisCard"), ownSlot, 0.15f, true);
                 }
 
                 if (toLeftValid)
