@@ -57,7 +57,7 @@ namespace Act2Expansion
         /// Same steps as CreateMeteor, for the Gravestone sigil. Its id goes into
         /// PearlSigil2.ability.
         /// </summary>
-        private APIPlugin.NewAbility PearlSigil()
+        private APIPlugin.NewAbility CreatePearlSigil()
         {
             var filePath = System.IO.Path.Combine(Info.Location.Replace("LorsaNix.dll", ""), "Artwork/killcards.png");
             var rawAbilityTexture = File.ReadAllBytes(filePath);
@@ -105,7 +105,7 @@ namespace Act2Expansion
             Createactivatedgivedeathspell();
             CreateDiespell();
             CreatTurnstoStoat();
-            Createstatstoatspell();
+            CreateStoated();
             CreateMeteor();
             Createstatsupspell();
             CreateEnergyforAnt();
@@ -122,15 +122,15 @@ namespace Act2Expansion
             CreateMagetosigil();
             CreateCelularsigil();
             CreateGraveSigil();
-            CreateAttackShield();
+            CreateRevenantSummon();
             CreatePowerCoreSigil();
             CreateDraugrSummon();
-            PearlSigil();
+            CreatePearlSigil();
             #endregion
             #region Cards
             // Cards that reference sigils, such as Edaxio, the egg and the tyrant parts, must stay
             // below the ability region.
-            CreateEdaxioStage1();
+            CreateEdaxioEgg();
             AddElkBait();
             AddMoxfox();
             Addallmoxmage();
@@ -169,7 +169,7 @@ namespace Act2Expansion
             AddGravestone();
             AddPowerCore();
             AddPearl();
-            CreateEdaxioEgg();
+            CreateEdaxioTorso();
             AddJǫrmungandrBody();
             AddJǫrmungandrTail();
             AddJǫrmungandr();

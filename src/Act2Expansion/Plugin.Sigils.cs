@@ -166,7 +166,7 @@ namespace Act2Expansion
 			return newAbility;
 		}
 
-		private NewAbility Createstatstoatspell()
+		private NewAbility CreateStoated()
 		{
 			byte[] data = File.ReadAllBytes(Path.Combine(Info.Location.Replace("LorsaNix.dll", ""), "Artwork/polymorph.png"));
 
@@ -264,7 +264,7 @@ namespace Act2Expansion
 			return newAbility;
 		}
 
-		private NewAbility CreateAttackShield()
+		private NewAbility CreateRevenantSummon()
 		{
 			byte[] data = File.ReadAllBytes(Path.Combine(Info.Location.Replace("LorsaNix.dll", ""), "Artwork/revenantspawn.png"));
 

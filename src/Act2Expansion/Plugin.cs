@@ -340,11 +340,9 @@ public partial class Plugin : BaseUnityPlugin
             return SoaringSkyesExplodenew;
         }
     /// <summary>
-    /// The method name mentions Egg, but it wires the Torso handler with the rulebook name
-    /// EDAXIOOOOO. CreateEdaxioStage1 does the reverse, so keep the names paired by the typeof
-    /// argument, not by the method name.
+    /// Registers the sigil with the rulebook name EDAXIOOOOO against the EdaxioTorso handler.
     /// </summary>
-    private NewAbility CreateEdaxioEgg()
+    private NewAbility CreateEdaxioTorso()
     {
         // The same killcards.png icon is shared by both Edaxio abilities and JǫrmungandrKillHand.
         var pngbytes = File.ReadAllBytes(Path.Combine(base.Info.Location.Replace($"{PluginName}.dll", ""), "Artwork/killcards.png"));
@@ -376,7 +374,7 @@ public partial class Plugin : BaseUnityPlugin
     /// Registers the ritual ability, with the rulebook name EDAXIOOOOO2, against the EdaxioEgg
     /// handler.
     /// </summary>
-    private NewAbility CreateEdaxioStage1()
+    private NewAbility CreateEdaxioEgg()
         {
             var pngbytes = File.ReadAllBytes(Path.Combine(base.Info.Location.Replace($"{PluginName}.dll", ""), "Artwork/killcards.png"));
             var tex = new Texture2D(2, 2);
