@@ -32,8 +32,6 @@ namespace Act2Expansion
             // image.
             var abilityTexture = new Texture2D(2, 2);
             ImageConversion.LoadImage(abilityTexture, rawAbilityTexture);
-            var textureBeingPassed = new List<Texture>();
-            textureBeingPassed.Add(abilityTexture);
             // The rect is read from the texture after loading, so the sprite covers the whole
             // image at its real size. The pivot is centred and the scale is 100 pixels per unit.
             var icon = Sprite.Create(abilityTexture, new Rect(0f, 0f, abilityTexture.width, abilityTexture.height), new Vector2(0.5f, 0.5f), 100.0f);
@@ -63,8 +61,6 @@ namespace Act2Expansion
             var rawAbilityTexture = File.ReadAllBytes(filePath);
             var abilityTexture = new Texture2D(2, 2);
             ImageConversion.LoadImage(abilityTexture, rawAbilityTexture);
-            var textureBeingPassed = new List<Texture>();
-            textureBeingPassed.Add(abilityTexture);
             var icon = Sprite.Create(abilityTexture, new Rect(0f, 0f, abilityTexture.width, abilityTexture.height), new Vector2(0.5f, 0.5f), 100.0f);
             var info = ScriptableObject.CreateInstance<AbilityInfo>();
             info.powerLevel = 5;

@@ -265,10 +265,7 @@ namespace Act2Expansion
 			{
 				CardMetaCategory.GBCPlayable, CardMetaCategory.AscensionUnlock
 			};
-			CardComplexity brainCardComplexity = CardComplexity.Simple;
-			bool brainCardIsNempty = false;
-			List<GemType> brainCardGemsRequired = null;
-			APIPlugin.NewCard.Add("Poltergeist", "Poltergeist", 0, 3, circuitOnly, brainCardComplexity, CardTemple.Undead, "Thing.", brainCardIsNempty, 0, 3, 0, brainCardGemsRequired, PolterGeistBehavior.statIconInfo.iconType, null, null, null, null, null, PolterGeistSpecialAbility, null, null, null, null, false, false, null, null, null, null, imageTexture, null, null, null, null, null, null);
+			APIPlugin.NewCard.Add("Poltergeist", "Poltergeist", 0, 3, circuitOnly, CardComplexity.Simple, CardTemple.Undead, "Thing.", false, 0, 3, 0, null, PolterGeistBehavior.statIconInfo.iconType, null, null, null, null, null, PolterGeistSpecialAbility, null, null, null, null, false, false, null, null, null, null, imageTexture, null, null, null, null, null, null);
 		}
 
 	}

@@ -28,20 +28,15 @@ namespace Act2Expansion
 			Texture2D texture = new Texture2D(2, 2);
 			texture.LoadImage(data);
 
-			List<Texture> frames = new List<Texture>();
-			frames.Add(texture);
-
 			// The sprite covers the whole loaded image, with the pivot at its centre and 100
 			// pixels per unit.
 			Sprite sprite = Sprite.Create(texture, new Rect(0f, 0f, texture.width, texture.height), new Vector2(0.5f, 0.5f), 100f);
-
-			int efftComplexity = 5;
 
 			// Activated abilities only fire when the player pays their cost, so this flag has to
 			// match the ActivatedAbilityBehaviour the ability is bound to.
 			AbilityInfo info = ScriptableObject.CreateInstance<AbilityInfo>();
 			info.activated = true;
-			info.powerLevel = efftComplexity;
+			info.powerLevel = 5;
 			info.rulebookName = "Antactivate";
 			info.rulebookDescription = "Pay 4 Energy for create 1 Ant-Dr01d in your Hand.";
 			info.metaCategories = new List<AbilityMetaCategory> { 
@@ -67,15 +62,10 @@ namespace Act2Expansion
 			Texture2D texture = new Texture2D(2, 2);
 			texture.LoadImage(data);
 
-			List<Texture> frames = new List<Texture>();
-			frames.Add(texture);
-
 			Sprite sprite = Sprite.Create(texture, new Rect(0f, 0f, texture.width, texture.height), new Vector2(0.5f, 0.5f), 100f);
 
-			int complexity = 5;
-
 			AbilityInfo info = ScriptableObject.CreateInstance<AbilityInfo>();
-			info.powerLevel = complexity;
+			info.powerLevel = 5;
 			info.rulebookName = "Gravestone";
 			info.rulebookDescription = "When [creature] is played, every Card on your Side of the Board and in your Hand will die, unless your Board formation is [ Wall, Wall-Droid, Wall-Droid, Wall].";
 			info.metaCategories = new List<AbilityMetaCategory> {
@@ -98,15 +88,10 @@ namespace Act2Expansion
 			Texture2D texture = new Texture2D(2, 2);
 			texture.LoadImage(data);
 
-			List<Texture> frames = new List<Texture>();
-			frames.Add(texture);
-
 			Sprite sprite = Sprite.Create(texture, new Rect(0f, 0f, texture.width, texture.height), new Vector2(0.5f, 0.5f), 100f);
 
-			int complexity = 5;
-
 			AbilityInfo info = ScriptableObject.CreateInstance<AbilityInfo>();
-			info.powerLevel = complexity;
+			info.powerLevel = 5;
 			info.rulebookName = "Soaring Skyes";
 			info.rulebookDescription = "[creature] flies so high opponent Creatures cannot hit it directly, and will instead attack the Cards owner." + "[creature] will also Strike the Opponent directly, even if there is a Creature opposing it.";
 			info.metaCategories = new List<AbilityMetaCategory> {
@@ -121,9 +106,6 @@ namespace Act2Expansion
 
 			soaringTex = new Texture2D(2, 2);
 			soaringTex.LoadImage(data2);
-
-			List<Texture> frames2 = new List<Texture>();
-			frames2.Add(soaringTex);
 
 			texSprite2 = Sprite.Create(soaringTex, new Rect(0f, 0f, soaringTex.width, soaringTex.height), new Vector2(0.5f, 0.5f), 100f);
 
@@ -142,15 +124,10 @@ namespace Act2Expansion
 			Texture2D texture = new Texture2D(2, 2);
 			texture.LoadImage(data);
 
-			List<Texture> frames = new List<Texture>();
-			frames.Add(texture);
-
 			Sprite sprite = Sprite.Create(texture, new Rect(0f, 0f, texture.width, texture.height), new Vector2(0.5f, 0.5f), 100f);
 
-			int complexity = 5;
-
 			AbilityInfo info = ScriptableObject.CreateInstance<AbilityInfo>();
-			info.powerLevel = complexity;
+			info.powerLevel = 5;
 			info.rulebookName = "Statup";
 			info.rulebookDescription = "[creature] raises the Health and Attack of the Affected Card by 1.";
 			info.metaCategories = new List<AbilityMetaCategory> {
@@ -173,15 +150,10 @@ namespace Act2Expansion
 			Texture2D texture = new Texture2D(2, 2);
 			texture.LoadImage(data);
 
-			List<Texture> frames = new List<Texture>();
-			frames.Add(texture);
-
 			Sprite sprite = Sprite.Create(texture, new Rect(0f, 0f, texture.width, texture.height), new Vector2(0.5f, 0.5f), 100f);
 
-			int complexity = 5;
-
 			AbilityInfo info = ScriptableObject.CreateInstance<AbilityInfo>();
-			info.powerLevel = complexity;
+			info.powerLevel = 5;
 			info.rulebookName = "GetStoated";
 			info.rulebookDescription = "[creature] will turn into a Stoat at the start of the next Turn.";
 			info.metaCategories = new List<AbilityMetaCategory> {
@@ -206,15 +178,10 @@ namespace Act2Expansion
 			Texture2D texture = new Texture2D(2, 2);
 			texture.LoadImage(data);
 
-			List<Texture> frames = new List<Texture>();
-			frames.Add(texture);
-
 			Sprite sprite = Sprite.Create(texture, new Rect(0f, 0f, texture.width, texture.height), new Vector2(0.5f, 0.5f), 100f);
 
-			int complexity = 5;
-
 			AbilityInfo info = ScriptableObject.CreateInstance<AbilityInfo>();
-			info.powerLevel = complexity;
+			info.powerLevel = 5;
 			info.rulebookName = "GetStoated";
 			info.rulebookDescription = "The Creature affected by [creature] will turn into a Stoat.";
 			info.metaCategories = new List<AbilityMetaCategory> {
@@ -237,16 +204,10 @@ namespace Act2Expansion
 			Texture2D texture = new Texture2D(2, 2);
 			texture.LoadImage(data);
 
-			List<Texture> frames = new List<Texture>();
-			frames.Add(texture);
-
 			Sprite sprite = Sprite.Create(texture, new Rect(0f, 0f, texture.width, texture.height), new Vector2(0.5f, 0.5f), 100f);
 
-			int complexity = 5;
-
-
 			AbilityInfo info = ScriptableObject.CreateInstance<AbilityInfo>();
-			info.powerLevel = complexity;
+			info.powerLevel = 5;
 			info.rulebookName = "Soaring Skyes";
 			info.rulebookDescription = "[creature] flies so high opponent Creatures cannot hit it directly, and will instead attack the Cards owner." + "[creature] will also Strike the Opponent directly, even if there is a Creature opposing it.";
 			info.metaCategories = new List<AbilityMetaCategory> {
@@ -271,15 +232,10 @@ namespace Act2Expansion
 			Texture2D texture = new Texture2D(2, 2);
 			texture.LoadImage(data);
 
-			List<Texture> frames = new List<Texture>();
-			frames.Add(texture);
-
 			Sprite sprite = Sprite.Create(texture, new Rect(0f, 0f, texture.width, texture.height), new Vector2(0.5f, 0.5f), 100f);
 
-			int complexity = 5;
-
 			AbilityInfo info = ScriptableObject.CreateInstance<AbilityInfo>();
-			info.powerLevel = complexity;
+			info.powerLevel = 5;
 			info.rulebookName = "Revenant Summon";
 			info.rulebookDescription = "[creature] will summon a Revenant beside itself every turn";
 			info.metaCategories = new List<AbilityMetaCategory> {

@@ -162,10 +162,6 @@ public partial class Plugin : BaseUnityPlugin
         var tex = File.ReadAllBytes(Path.Combine(Info.Location.Replace("LorsaNix.dll", ""), "Artwork/wallbuilder.png"));
         Texture2D tex2D = new Texture2D(2, 2);
         ImageConversion.LoadImage(tex2D, tex);
-        // texList is filled but never passed anywhere; only tex2D reaches Sprite.Create and
-        // NewAbility.
-        var texList = new List<Texture>();
-        texList.Add(tex2D);
         // The sprite covers the whole image, with a centred pivot and 100 pixels per unit, so
         // artwork of any size maps one to one.
         Sprite spriteIcon = Sprite.Create(tex2D, new Rect(0, 0, tex2D.width, tex2D.height), new Vector2(.5f, .5f), 100);
@@ -192,8 +188,6 @@ public partial class Plugin : BaseUnityPlugin
         var tex = File.ReadAllBytes(Path.Combine(Info.Location.Replace("LorsaNix.dll", ""), "Artwork/bombthrower.png"));
         Texture2D tex2D = new Texture2D(2, 2);
         ImageConversion.LoadImage(tex2D, tex);
-        var texList = new List<Texture>();
-        texList.Add(tex2D);
         Sprite spriteIcon = Sprite.Create(tex2D, new Rect(0, 0, tex2D.width, tex2D.height), new Vector2(.5f, .5f), 100);
         AbilityInfo info = ScriptableObject.CreateInstance<AbilityInfo>();
         info.powerLevel = 5;
@@ -213,8 +207,6 @@ public partial class Plugin : BaseUnityPlugin
         var tex = File.ReadAllBytes(Path.Combine(Info.Location.Replace("LorsaNix.dll", ""), "Artwork/activestrafe.png"));
         Texture2D tex2D = new Texture2D(2, 2);
         ImageConversion.LoadImage(tex2D, tex);
-        var texList = new List<Texture>();
-        texList.Add(tex2D);
         Sprite spriteIcon = Sprite.Create(tex2D, new Rect(0, 0, tex2D.width, tex2D.height), new Vector2(.5f, .5f), 100);
         AbilityInfo info = ScriptableObject.CreateInstance<AbilityInfo>();
         // activated marks this as a sigil the player triggers by paying. The energy cost named in
@@ -235,8 +227,6 @@ public partial class Plugin : BaseUnityPlugin
         var tex = File.ReadAllBytes(Path.Combine(Info.Location.Replace("LorsaNix.dll", ""), "Artwork/activeblood.png"));
         Texture2D tex2D = new Texture2D(2, 2);
         ImageConversion.LoadImage(tex2D, tex);
-        var texList = new List<Texture>();
-        texList.Add(tex2D);
         Sprite spriteIcon = Sprite.Create(tex2D, new Rect(0, 0, tex2D.width, tex2D.height), new Vector2(.5f, .5f), 100);
         AbilityInfo info = ScriptableObject.CreateInstance<AbilityInfo>();
         // The sacrifice and the power gain named in the description are handled by ActivatedBlood;
@@ -262,8 +252,6 @@ public partial class Plugin : BaseUnityPlugin
         var tex = File.ReadAllBytes(Path.Combine(Info.Location.Replace("LorsaNix.dll", ""), "Artwork/activatedbone.png"));
         Texture2D tex2D = new Texture2D(2, 2);
         ImageConversion.LoadImage(tex2D, tex);
-        var texList = new List<Texture>();
-        texList.Add(tex2D);
         Sprite spriteIcon = Sprite.Create(tex2D, new Rect(0, 0, tex2D.width, tex2D.height), new Vector2(.5f, .5f), 100);
         AbilityInfo info = ScriptableObject.CreateInstance<AbilityInfo>();
         // The 2 bone cost shown in the rulebook text is not set on this info, so it has to be kept

@@ -43,9 +43,6 @@ public partial class Plugin : BaseUnityPlugin
             // decoded PNG, so the Rect below uses the real image size.
             var tex = new Texture2D(2, 2);
             tex.LoadImage(pngbytes);
-            // The list only receives the texture and is never passed on, so nothing reads it.
-            var _ = new List<Texture> ();
-            _.Add(tex);
             // Pivot 0.5/0.5 centers the sprite, and 100 pixels per unit means a 100-pixel-wide
             // icon spans one world unit.
             var energySprite = Sprite.Create(tex,
@@ -82,8 +79,6 @@ public partial class Plugin : BaseUnityPlugin
             var pngbytes = File.ReadAllBytes(Path.Combine(base.Info.Location.Replace($"{PluginName}.dll", ""), "Artwork/ambidextrous_ability.png"));
             var tex = new Texture2D(2, 2);
             tex.LoadImage(pngbytes);
-            var _ = new List<Texture> ();
-            _.Add(tex);
             var energySprite = Sprite.Create(tex,
                 new Rect(0, 0, tex.width, tex.height),
                 new Vector2(0.5f, 0.5f), 100f);
@@ -114,8 +109,6 @@ public partial class Plugin : BaseUnityPlugin
             var pngbytes = File.ReadAllBytes(Path.Combine(base.Info.Location.Replace($"{PluginName}.dll", ""), "Artwork/ambidextrous_ability.png"));
             var tex = new Texture2D(2, 2);
             tex.LoadImage(pngbytes);
-            var _ = new List<Texture> ();
-            _.Add(tex);
             var energySprite = Sprite.Create(tex,
                 new Rect(0, 0, tex.width, tex.height),
                 new Vector2(0.5f, 0.5f), 100f);
@@ -143,8 +136,6 @@ public partial class Plugin : BaseUnityPlugin
             var pngbytes = File.ReadAllBytes(Path.Combine(base.Info.Location.Replace($"{PluginName}.dll", ""), "Artwork/byteflipability.png"));
             var tex = new Texture2D(2, 2);
             tex.LoadImage(pngbytes);
-            var _ = new List<Texture> ();
-            _.Add(tex);
             var energySprite = Sprite.Create(tex,
                 new Rect(0, 0, tex.width, tex.height),
                 new Vector2(0.5f, 0.5f), 100f);
@@ -171,9 +162,6 @@ public partial class Plugin : BaseUnityPlugin
         var pngbytes = File.ReadAllBytes(Path.Combine(base.Info.Location.Replace($"{PluginName}.dll", ""), "Artwork/cellular.png"));
         var tex = new Texture2D(2, 2);
         tex.LoadImage(pngbytes);
-        // The texture list stays local and is never used once this method returns.
-        var textures = new List<Texture> ();
-        textures.Add(tex);
         var energySprite = Sprite.Create(tex,
             new Rect(0, 0, tex.width, tex.height),
             new Vector2(0.5f, 0.5f), 100f);
@@ -203,8 +191,6 @@ public partial class Plugin : BaseUnityPlugin
             var pngbytes = File.ReadAllBytes(Path.Combine(base.Info.Location.Replace($"{PluginName}.dll", ""), "Artwork/Crypt.png"));
             var tex = new Texture2D(2, 2);
             tex.LoadImage(pngbytes);
-            var textures = new List<Texture> ();
-            textures.Add(tex);
             var energySprite = Sprite.Create(tex,
                 new Rect(0, 0, tex.width, tex.height),
                 new Vector2(0.5f, 0.5f), 100f);
@@ -232,8 +218,6 @@ public partial class Plugin : BaseUnityPlugin
             var pngbytes = File.ReadAllBytes(Path.Combine(base.Info.Location.Replace($"{PluginName}.dll", ""), "Artwork/diespell.png"));
             var tex = new Texture2D(2, 2);
             tex.LoadImage(pngbytes);
-            var _ = new List<Texture> ();
-            _.Add(tex);
             var energySprite = Sprite.Create(tex,
                 new Rect(0, 0, tex.width, tex.height),
                 new Vector2(0.5f, 0.5f), 100f);
@@ -261,8 +245,6 @@ public partial class Plugin : BaseUnityPlugin
             var pngbytes = File.ReadAllBytes(Path.Combine(base.Info.Location.Replace($"{PluginName}.dll", ""), "Artwork/boomsigil.png"));
             var tex = new Texture2D(2, 2);
             tex.LoadImage(pngbytes);
-            var _ = new List<Texture> ();
-            _.Add(tex);
             var energySprite = Sprite.Create(tex,
                 new Rect(0, 0, tex.width, tex.height),
                 new Vector2(0.5f, 0.5f), 100f);
@@ -289,8 +271,6 @@ public partial class Plugin : BaseUnityPlugin
         var pngbytes = File.ReadAllBytes(Path.Combine(base.Info.Location.Replace($"{PluginName}.dll", ""), "Artwork/draugrspawn.png"));
         var tex = new Texture2D(2, 2);
         tex.LoadImage(pngbytes);
-        var _ = new List<Texture> ();
-        _.Add(tex);
         var energySprite = Sprite.Create(tex,
             new Rect(0, 0, tex.width, tex.height),
             new Vector2(0.5f, 0.5f), 100f);
@@ -318,8 +298,6 @@ public partial class Plugin : BaseUnityPlugin
             var pngbytes = File.ReadAllBytes(Path.Combine(base.Info.Location.Replace($"{PluginName}.dll", ""), "Artwork/bombdropsigil.png"));
             var tex = new Texture2D(2, 2);
             tex.LoadImage(pngbytes);
-            var _ = new List<Texture> ();
-            _.Add(tex);
             var energySprite = Sprite.Create(tex,
                 new Rect(0, 0, tex.width, tex.height),
                 new Vector2(0.5f, 0.5f), 100f);
@@ -348,8 +326,6 @@ public partial class Plugin : BaseUnityPlugin
         var pngbytes = File.ReadAllBytes(Path.Combine(base.Info.Location.Replace($"{PluginName}.dll", ""), "Artwork/killcards.png"));
         var tex = new Texture2D(2, 2);
         tex.LoadImage(pngbytes);
-        var _ = new List<Texture> ();
-        _.Add(tex);
         var energySprite = Sprite.Create(tex,
             new Rect(0, 0, tex.width, tex.height),
             new Vector2(0.5f, 0.5f), 100f);
@@ -379,8 +355,6 @@ public partial class Plugin : BaseUnityPlugin
             var pngbytes = File.ReadAllBytes(Path.Combine(base.Info.Location.Replace($"{PluginName}.dll", ""), "Artwork/killcards.png"));
             var tex = new Texture2D(2, 2);
             tex.LoadImage(pngbytes);
-            var _ = new List<Texture> ();
-            _.Add(tex);
             var energySprite = Sprite.Create(tex,
                 new Rect(0, 0, tex.width, tex.height),
                 new Vector2(0.5f, 0.5f), 100f);
@@ -409,8 +383,6 @@ public partial class Plugin : BaseUnityPlugin
             var pngbytes = File.ReadAllBytes(Path.Combine(base.Info.Location.Replace($"{PluginName}.dll", ""), "Artwork/bait.png"));
             var tex = new Texture2D(2, 2);
             tex.LoadImage(pngbytes);
-            var _ = new List<Texture> ();
-            _.Add(tex);
             var energySprite = Sprite.Create(tex,
                 new Rect(0, 0, tex.width, tex.height),
                 new Vector2(0.5f, 0.5f), 100f);
@@ -438,8 +410,6 @@ public partial class Plugin : BaseUnityPlugin
             var pngbytes = File.ReadAllBytes(Path.Combine(base.Info.Location.Replace($"{PluginName}.dll", ""), "Artwork/disturbedsigil.png"));
             var tex = new Texture2D(2, 2);
             tex.LoadImage(pngbytes);
-            var textures = new List<Texture> ();
-            textures.Add(tex);
             var energySprite = Sprite.Create(tex,
                 new Rect(0, 0, tex.width, tex.height),
                 new Vector2(0.5f, 0.5f), 100f);
@@ -467,8 +437,6 @@ public partial class Plugin : BaseUnityPlugin
         var pngbytes = File.ReadAllBytes(Path.Combine(base.Info.Location.Replace($"{PluginName}.dll", ""), "Artwork/chaosorb_ability.png"));
         var tex = new Texture2D(2, 2);
         tex.LoadImage(pngbytes);
-        var _ = new List<Texture> ();
-        _.Add(tex);
         var energySprite = Sprite.Create(tex,
             new Rect(0, 0, tex.width, tex.height),
             new Vector2(0.5f, 0.5f), 100f);
@@ -497,8 +465,6 @@ public partial class Plugin : BaseUnityPlugin
         var pngbytes = File.ReadAllBytes(Path.Combine(base.Info.Location.Replace($"{PluginName}.dll", ""), "Artwork/killcards.png"));
         var tex = new Texture2D(2, 2);
         tex.LoadImage(pngbytes);
-        var _ = new List<Texture> ();
-        _.Add(tex);
         var energySprite = Sprite.Create(tex,
             new Rect(0, 0, tex.width, tex.height),
             new Vector2(0.5f, 0.5f), 100f);
@@ -529,8 +495,6 @@ public partial class Plugin : BaseUnityPlugin
         var pngbytes = File.ReadAllBytes(Path.Combine(base.Info.Location.Replace($"{PluginName}.dll", ""), "Artwork/beneath.png"));
         var tex = new Texture2D(2, 2);
         tex.LoadImage(pngbytes);
-        var _ = new List<Texture> ();
-        _.Add(tex);
         var energySprite = Sprite.Create(tex,
             new Rect(0, 0, tex.width, tex.height),
             new Vector2(0.5f, 0.5f), 100f);
@@ -559,8 +523,6 @@ public partial class Plugin : BaseUnityPlugin
         var pngbytes = File.ReadAllBytes(Path.Combine(base.Info.Location.Replace($"{PluginName}.dll", ""), "Artwork/splitting_sigil.png"));
         var tex = new Texture2D(2, 2);
         tex.LoadImage(pngbytes);
-        var _ = new List<Texture> ();
-        _.Add(tex);
         var energySprite = Sprite.Create(tex,
             new Rect(0, 0, tex.width, tex.height),
             new Vector2(0.5f, 0.5f), 100f);
