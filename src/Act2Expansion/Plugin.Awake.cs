@@ -200,10 +200,9 @@ namespace Act2Expansion
             meta.Add(CardMetaCategory.GBCPlayable);
             meta.Add(CardMetaCategory.Part3Random);
 
-            // Despite its name, this list holds gem costs, not sigils.
-            var abilities = new List<GemType>();
+            var gems = new List<GemType>();
 
-            abilities.Add(GemType.Blue);
+            gems.Add(GemType.Blue);
 
             var filePath = System.IO.Path.Combine(Info.Location.Replace("LorsaNix.dll", ""), "Artwork/tyrant_head.png");
             var newPortrait = File.ReadAllBytes(filePath);
@@ -226,7 +225,7 @@ namespace Act2Expansion
                 0,
                 0,
                 0,
-                abilities,
+                gems,
                 SpecialStatIcon.None,
                 null,
                 null,
@@ -260,9 +259,9 @@ namespace Act2Expansion
             meta.Add(CardMetaCategory.GBCPlayable);
             meta.Add(CardMetaCategory.Part3Random);
 
-            var abilities = new List<GemType>();
+            var gems = new List<GemType>();
 
-            abilities.Add(GemType.Green);
+            gems.Add(GemType.Green);
 
             var filePath = System.IO.Path.Combine(Info.Location.Replace("LorsaNix.dll", ""), "Artwork/tyrant_hands.png");
             var newPortrait = File.ReadAllBytes(filePath);
@@ -282,7 +281,7 @@ namespace Act2Expansion
                 0,
                 0,
                 0,
-                abilities,
+                gems,
                 SpecialStatIcon.None,
                 null,
                 null,
@@ -375,9 +374,9 @@ namespace Act2Expansion
             meta.Add(CardMetaCategory.GBCPlayable);
             meta.Add(CardMetaCategory.Part3Random);
 
-            var abilities = new List<GemType>();
+            var gems = new List<GemType>();
 
-            abilities.Add(GemType.Orange);
+            gems.Add(GemType.Orange);
 
             // The card is called Feet, but the portrait file is tyrant_legs.png.
             var filePath = System.IO.Path.Combine(Info.Location.Replace("LorsaNix.dll", ""), "Artwork/tyrant_legs.png");
@@ -398,7 +397,7 @@ namespace Act2Expansion
                 0,
                 0,
                 0,
-                abilities,
+                gems,
                 SpecialStatIcon.None,
                 null,
                 null,

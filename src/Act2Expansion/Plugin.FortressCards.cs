@@ -23,11 +23,11 @@ namespace Act2Expansion
 			// Puts the card in the GBC playable, ascension unlock and GBC pack categories. The
 			// fortress and serpent cards below pass an empty list instead, so they get no meta
 			// category at all.
-			List<CardMetaCategory> circuitOnly = new()
+			List<CardMetaCategory> meta = new()
             {
 				CardMetaCategory.GBCPlayable, CardMetaCategory.AscensionUnlock, CardMetaCategory.GBCPack
 			};
-			List<Ability> ExploratoryAbilities = new()
+			List<Ability> abilities = new()
 			{
 				PearlSigil2.ability
 			};
@@ -42,7 +42,7 @@ namespace Act2Expansion
 			ImageConversion.LoadImage(imageTexture, imageBytes);
 			// The icon type and the id list both come from the same GlobalSpellAbility instance,
 			// so changing one without the other would mismatch the stat icon and its behaviour.
-			APIPlugin.NewCard.Add("Shining_Pearl", "Shining Pearl", 0, 0, circuitOnly, CardComplexity.Simple, CardTemple.Undead, "thing.", false, 0, 13, 0, null, GlobalSpellAbility.Instance.statIconInfo.iconType, null, null, null, ExploratoryAbilities, null, new()
+			APIPlugin.NewCard.Add("Shining_Pearl", "Shining Pearl", 0, 0, meta, CardComplexity.Simple, CardTemple.Undead, "thing.", false, 0, 13, 0, null, GlobalSpellAbility.Instance.statIconInfo.iconType, null, null, null, abilities, null, new()
 			{
 				GlobalSpellAbility.Instance.id
 			}, null, null, null, null, false, false, null, null, null, null, imageTexture, null, null, null, null, null, null);
@@ -52,18 +52,18 @@ namespace Act2Expansion
 		/// </summary>
 		private void AddPowerCore()
 		{
-			List<CardMetaCategory> circuitOnly = new()
+			List<CardMetaCategory> meta = new()
 			{
 				CardMetaCategory.GBCPlayable, CardMetaCategory.AscensionUnlock, CardMetaCategory.GBCPack
 			};
-			List<Ability> ExploratoryAbilities = new()
+			List<Ability> abilities = new()
 			{
 				PowerCore.ability
 			};
 			byte[] imageBytes = File.ReadAllBytes(Path.Combine(this.Info.Location.Replace("LorsaNix.dll", ""), "Artwork/energycore.png"));
 			Texture2D imageTexture = new Texture2D(2, 2);
 			ImageConversion.LoadImage(imageTexture, imageBytes);
-			APIPlugin.NewCard.Add("Power_Core", "Power Core", 0, 0, circuitOnly, CardComplexity.Simple, CardTemple.Tech, "thing.", false, 0, 0, 6, null, GlobalSpellAbility.Instance.statIconInfo.iconType, null, null, null, ExploratoryAbilities, null, new()
+			APIPlugin.NewCard.Add("Power_Core", "Power Core", 0, 0, meta, CardComplexity.Simple, CardTemple.Tech, "thing.", false, 0, 0, 6, null, GlobalSpellAbility.Instance.statIconInfo.iconType, null, null, null, abilities, null, new()
 			{
 				GlobalSpellAbility.Instance.id
 			}, null, null, null, null, false, false, null, null, null, null, imageTexture, null, null, null, null, null, null);
@@ -76,20 +76,19 @@ namespace Act2Expansion
 		/// </summary>
 		private void AddFortressLeftSide()
 		{
-			List<CardMetaCategory> circuitOnly = new()
+			List<CardMetaCategory> meta = new()
 			{
 			};
-			// These are traits, not abilities, despite the list's name. They are passed in a
-			// different argument position from the ability list.
-			List<Trait> ExploratoryAbilities = new()
+			// The traits are passed in a different argument position from the ability list.
+			List<Trait> traits = new()
 			{
 				Trait.EatsWarrens, Trait.Giant,
 			};
-			List<CardAppearanceBehaviour.Appearance> ExploratoryAbilities2 = new()
+			List<CardAppearanceBehaviour.Appearance> appearance = new()
 			{
 				CardAppearanceBehaviour.Appearance.TerrainLayout
 			};
-			List<Ability> ExploratoryAbilities3 = new()
+			List<Ability> abilities = new()
 			{
 				Ability.Communion, Ability.Submerge
 			};
@@ -98,73 +97,73 @@ namespace Act2Expansion
 			ImageConversion.LoadImage(imageTexture, imageBytes);
 			// The outer pieces use 1 and 8 where the middle pieces use 3 and 8. Keep each pair in
 			// step with its mirror piece.
-			APIPlugin.NewCard.Add("Fortressleftside", "The Fortress", 1, 8, circuitOnly, CardComplexity.Simple, CardTemple.Tech, "thing.", false, 0, 0, 0, null, SpecialStatIcon.None, null, ExploratoryAbilities, null, ExploratoryAbilities3, null, null, null, null, null, null, false, false, ExploratoryAbilities2, null, null, null, imageTexture, null, null, null, null, null, null);
+			APIPlugin.NewCard.Add("Fortressleftside", "The Fortress", 1, 8, meta, CardComplexity.Simple, CardTemple.Tech, "thing.", false, 0, 0, 0, null, SpecialStatIcon.None, null, traits, null, abilities, null, null, null, null, null, null, false, false, appearance, null, null, null, imageTexture, null, null, null, null, null, null);
 		}
 		private void AddFortressLeftMid()
 		{
-			List<CardMetaCategory> circuitOnly = new()
+			List<CardMetaCategory> meta = new()
 			{
 			};
-			List<Trait> ExploratoryAbilities = new()
+			List<Trait> traits = new()
 			{
 				Trait.EatsWarrens, Trait.Giant,
 			};
-			List<CardAppearanceBehaviour.Appearance> ExploratoryAbilities2 = new()
+			List<CardAppearanceBehaviour.Appearance> appearance = new()
 			{
 				CardAppearanceBehaviour.Appearance.TerrainLayout
 			};
-			List<Ability> ExploratoryAbilities3 = new()
+			List<Ability> abilities = new()
 			{
 				Ability.QuadrupleBones, Ability.Submerge
 			};
 			byte[] imageBytes = File.ReadAllBytes(Path.Combine(this.Info.Location.Replace("LorsaNix.dll", ""), "Artwork/fortressleftmid.png"));
 			Texture2D imageTexture = new Texture2D(2, 2);
 			ImageConversion.LoadImage(imageTexture, imageBytes);
-			APIPlugin.NewCard.Add("Fortressleftmid", "The Fortress", 3, 8, circuitOnly, CardComplexity.Simple, CardTemple.Tech, "thing.", false, 0, 0, 0, null, SpecialStatIcon.None, null, ExploratoryAbilities, null, ExploratoryAbilities3, null, null, null, null, null, null, false, false, ExploratoryAbilities2, null, null, null, imageTexture, null, null, null, null, null, null);
+			APIPlugin.NewCard.Add("Fortressleftmid", "The Fortress", 3, 8, meta, CardComplexity.Simple, CardTemple.Tech, "thing.", false, 0, 0, 0, null, SpecialStatIcon.None, null, traits, null, abilities, null, null, null, null, null, null, false, false, appearance, null, null, null, imageTexture, null, null, null, null, null, null);
 		}
 		private void AddFortressRightMid()
 		{
-			List<CardMetaCategory> circuitOnly = new()
+			List<CardMetaCategory> meta = new()
 			{
 			};
-			List<Trait> ExploratoryAbilities = new()
+			List<Trait> traits = new()
 			{
 				Trait.EatsWarrens, Trait.Giant,
 			};
-			List<CardAppearanceBehaviour.Appearance> ExploratoryAbilities2 = new()
+			List<CardAppearanceBehaviour.Appearance> appearance = new()
 			{
 				CardAppearanceBehaviour.Appearance.TerrainLayout
 			};
-			List<Ability> ExploratoryAbilities3 = new()
+			List<Ability> abilities = new()
 			{
 				Ability.QuadrupleBones, Ability.Submerge
 			};
 			byte[] imageBytes = File.ReadAllBytes(Path.Combine(this.Info.Location.Replace("LorsaNix.dll", ""), "Artwork/fortressrightmid.png"));
 			Texture2D imageTexture = new Texture2D(2, 2);
 			ImageConversion.LoadImage(imageTexture, imageBytes);
-			APIPlugin.NewCard.Add("Fortressrightmid", "The Fortress", 3, 8, circuitOnly, CardComplexity.Simple, CardTemple.Tech, "thing.", false, 0, 0, 0, null, SpecialStatIcon.None, null, ExploratoryAbilities, null, ExploratoryAbilities3, null, null, null, null, null, null, false, false, ExploratoryAbilities2, null, null, null, imageTexture, null, null, null, null, null, null);
+			APIPlugin.NewCard.Add("Fortressrightmid", "The Fortress", 3, 8, meta, CardComplexity.Simple, CardTemple.Tech, "thing.", false, 0, 0, 0, null, SpecialStatIcon.None, null, traits, null, abilities, null, null, null, null, null, null, false, false, appearance, null, null, null, imageTexture, null, null, null, null, null, null);
 		}
 		private void AddFortressRightSide()
 		{
-			List<CardMetaCategory> circuitOnly = new()
+			List<CardMetaCategory> meta = new()
 			{
 			};
-			List<Trait> ExploratoryAbilities = new()
+			List<Trait> traits = new()
 			{
 				Trait.EatsWarrens, Trait.Giant,
 			};
-			List<CardAppearanceBehaviour.Appearance> ExploratoryAbilities2 = new()
+			List<CardAppearanceBehaviour.Appearance> appearance = new()
 			{
 				CardAppearanceBehaviour.Appearance.TerrainLayout
 			};
-			List<Ability> ExploratoryAbilities3 = new()
+			List<Ability> abilities = new()
 			{
 				Ability.Communion, Ability.Submerge
 			};
 			byte[] imageBytes = File.ReadAllBytes(Path.Combine(this.Info.Location.Replace("LorsaNix.dll", ""), "Artwork/fortressrightside.png"));
 			Texture2D imageTexture = new Texture2D(2, 2);
 			ImageConversion.LoadImage(imageTexture, imageBytes);
-			APIPlugin.NewCard.Add("Fortressrightside", "The Fortress", 1, 8, circuitOnly, CardComplexity.Simple, CardTemple.Tech, "thing.", false, 0, 0, 0, null, SpecialStatIcon.None, null, ExploratoryAbilities, null, ExploratoryAbilities3, null, null, null, null, null, null, false, false, ExploratoryAbilities2, null, null, null, imageTexture, null, null, null, null, null, null);
+			APIPlugin.NewCard.Add("Fortressrightside", "The Fortress", 1, 8, meta, CardComplexity.Simple, CardTemple.Tech, "thing.", false, 0, 0, 0, null, SpecialStatIcon.None, null, traits, null, abilities, null, null, null, null, null, null, false, false, appearance, null, null, null, imageTexture, null, null, null, null, null, null);
 		}
 
 		/// <summary>
@@ -173,22 +172,22 @@ namespace Act2Expansion
 		/// </summary>
 		private void AddMagetosisCard()
         {
-			List<CardMetaCategory> circuitOnly = new()
+			List<CardMetaCategory> meta = new()
 			{
 				CardMetaCategory.GBCPlayable, CardMetaCategory.AscensionUnlock, CardMetaCategory.GBCPack
 			};
-			List<GemType> ExploratoryAbilities = new()
+			List<GemType> gems = new()
 			{
 				GemType.Blue,
 			};
-			List<Ability> ExploratoryAbilities2 = new()
+			List<Ability> abilities = new()
 			{
 				Magetosis.ability, CelularSigil.ability
 			};
 			byte[] imageBytes = File.ReadAllBytes(Path.Combine(this.Info.Location.Replace("LorsaNix.dll", ""), "Artwork/magetosis.png"));
 			Texture2D imageTexture = new Texture2D(2, 2);
 			ImageConversion.LoadImage(imageTexture, imageBytes);
-			APIPlugin.NewCard.Add("MagetosisCard", "Magetosis", 1, 1, circuitOnly, CardComplexity.Simple, CardTemple.Wizard, "thing.", false, 0, 0, 0, ExploratoryAbilities, SpecialStatIcon.None, null, null, null, ExploratoryAbilities2, null, null, null, null, null, null, false, false, null, null, null, null, imageTexture, null, null, null, null, null, null);
+			APIPlugin.NewCard.Add("MagetosisCard", "Magetosis", 1, 1, meta, CardComplexity.Simple, CardTemple.Wizard, "thing.", false, 0, 0, 0, gems, SpecialStatIcon.None, null, null, null, abilities, null, null, null, null, null, null, false, false, null, null, null, null, imageTexture, null, null, null, null, null, null);
 		}
 
 		/// <summary>
@@ -197,10 +196,10 @@ namespace Act2Expansion
 		/// </summary>
 		private void AddJǫrmungandr()
         {
-			List<CardMetaCategory> circuitOnly = new()
+			List<CardMetaCategory> meta = new()
 			{
 			};
-			List<Ability> ExploratoryAbilities = new()
+			List<Ability> abilities = new()
 			{
 				Jǫrmungandrmove.ability, JǫrmungandrKillHand.ability
 			};
@@ -209,14 +208,14 @@ namespace Act2Expansion
 			byte[] imageBytes = File.ReadAllBytes(Path.Combine(this.Info.Location.Replace("LorsaNix.dll", ""), "Artwork/Jǫrmungandr_head.png"));
 			Texture2D imageTexture = new Texture2D(2, 2);
 			ImageConversion.LoadImage(imageTexture, imageBytes);
-			APIPlugin.NewCard.Add("Jǫrmungandr", "Jormungandr", 8, 12, circuitOnly, CardComplexity.Simple, CardTemple.Nature, "thing.", false, 0, 0, 0, null, SpecialStatIcon.None, null, null, null, ExploratoryAbilities, null, null, null, null, null, null, false, false, null, null, null, null, imageTexture, null, null, null, null, null, null);
+			APIPlugin.NewCard.Add("Jǫrmungandr", "Jormungandr", 8, 12, meta, CardComplexity.Simple, CardTemple.Nature, "thing.", false, 0, 0, 0, null, SpecialStatIcon.None, null, null, null, abilities, null, null, null, null, null, null, false, false, null, null, null, null, imageTexture, null, null, null, null, null, null);
 		}
 		private void AddJǫrmungandrBody()
 		{
-			List<CardMetaCategory> circuitOnly = new()
+			List<CardMetaCategory> meta = new()
 			{
 			};
-			List<Ability> ExploratoryAbilities = new()
+			List<Ability> abilities = new()
 			{
 				Ability.DebuffEnemy
 			};
@@ -225,22 +224,22 @@ namespace Act2Expansion
 			byte[] imageBytes = File.ReadAllBytes(Path.Combine(this.Info.Location.Replace("LorsaNix.dll", ""), "Artwork/Jǫrmungandr _mid.png"));
 			Texture2D imageTexture = new Texture2D(2, 2);
 			ImageConversion.LoadImage(imageTexture, imageBytes);
-			APIPlugin.NewCard.Add("JǫrmungandrBody", "Body", 0, 10, circuitOnly, CardComplexity.Simple, CardTemple.Nature, "thing.", false, 0, 0, 0, null, SpecialStatIcon.None, null, null, null, ExploratoryAbilities, null, null, null, null, null, null, false, false, null, null, null, null, imageTexture, null, null, null, null, null, null);
+			APIPlugin.NewCard.Add("JǫrmungandrBody", "Body", 0, 10, meta, CardComplexity.Simple, CardTemple.Nature, "thing.", false, 0, 0, 0, null, SpecialStatIcon.None, null, null, null, abilities, null, null, null, null, null, null, false, false, null, null, null, null, imageTexture, null, null, null, null, null, null);
 		}
 
 		private void AddJǫrmungandrTail()
 		{
-			List<CardMetaCategory> circuitOnly = new()
+			List<CardMetaCategory> meta = new()
 			{
 			};
 			// This list is empty, so the tail has no sigils.
-			List<Ability> ExploratoryAbilities = new()
+			List<Ability> abilities = new()
 			{
 			};
 			byte[] imageBytes = File.ReadAllBytes(Path.Combine(this.Info.Location.Replace("LorsaNix.dll", ""), "Artwork/Jǫrmungandr_tail.png"));
 			Texture2D imageTexture = new Texture2D(2, 2);
 			ImageConversion.LoadImage(imageTexture, imageBytes);
-			APIPlugin.NewCard.Add("JǫrmungandrTail", "Tail", 0, 10, circuitOnly, CardComplexity.Simple, CardTemple.Nature, "thing.", false, 0, 0, 0, null, SpecialStatIcon.None, null, null, null, ExploratoryAbilities, null, null, null, null, null, null, false, false, null, null, null, null, imageTexture, null, null, null, null, null, null);
+			APIPlugin.NewCard.Add("JǫrmungandrTail", "Tail", 0, 10, meta, CardComplexity.Simple, CardTemple.Nature, "thing.", false, 0, 0, 0, null, SpecialStatIcon.None, null, null, null, abilities, null, null, null, null, null, null, false, false, null, null, null, null, imageTexture, null, null, null, null, null, null);
 		}
 
 		/// <summary>
@@ -255,17 +254,17 @@ namespace Act2Expansion
 			// Creates the special ability together with its stat icon. Both the id and the icon
 			// type passed below come from this one object, so it must exist before the card is
 			// added.
-			NewSpecialAbility PolterGeistBehavior = global::PolterGeistBehavior.InitStatIconAndAbility();
+			NewSpecialAbility specialAbility = global::PolterGeistBehavior.InitStatIconAndAbility();
 			List<SpecialAbilityIdentifier> PolterGeistSpecialAbility = new()
 			{
-				PolterGeistBehavior.id
+				specialAbility.id
 			};
 			// This list leaves out GBCPack, unlike the pearl and the core.
-			List<CardMetaCategory> circuitOnly = new()
+			List<CardMetaCategory> meta = new()
 			{
 				CardMetaCategory.GBCPlayable, CardMetaCategory.AscensionUnlock
 			};
-			APIPlugin.NewCard.Add("Poltergeist", "Poltergeist", 0, 3, circuitOnly, CardComplexity.Simple, CardTemple.Undead, "Thing.", false, 0, 3, 0, null, PolterGeistBehavior.statIconInfo.iconType, null, null, null, null, null, PolterGeistSpecialAbility, null, null, null, null, false, false, null, null, null, null, imageTexture, null, null, null, null, null, null);
+			APIPlugin.NewCard.Add("Poltergeist", "Poltergeist", 0, 3, meta, CardComplexity.Simple, CardTemple.Undead, "Thing.", false, 0, 3, 0, null, specialAbility.statIconInfo.iconType, null, null, null, null, null, PolterGeistSpecialAbility, null, null, null, null, false, false, null, null, null, null, imageTexture, null, null, null, null, null, null);
 		}
 
 	}

@@ -18,7 +18,7 @@ public partial class Plugin : BaseUnityPlugin
 {
     private void AddMrBomb()
     {
-        List<CardMetaCategory> l = new List<CardMetaCategory>()
+        List<CardMetaCategory> meta = new List<CardMetaCategory>()
         {
             CardMetaCategory.GBCPlayable,
             CardMetaCategory.Part3Random
@@ -38,12 +38,12 @@ public partial class Plugin : BaseUnityPlugin
         // Positional call: 1 power, 1 health, and a cost of 3 in the slot after the blood and bone
         // costs. The order of these arguments must match the NewCard.Add overload exactly, because
         // most slots are null or 0 and a shift goes unnoticed.
-        NewCard.Add("MrBomb", "Mr Bomb", 1, 1, l, DiskCardGame.CardComplexity.Simple, CardTemple.Tech, "E", false, 0, 0, 3, null, DiskCardGame.SpecialStatIcon.None, null, null, null, abilities, null, null, null, null, null, null, false, false, null, null, null, null, artwork, null, null, null, null, null, null);
+        NewCard.Add("MrBomb", "Mr Bomb", 1, 1, meta, DiskCardGame.CardComplexity.Simple, CardTemple.Tech, "E", false, 0, 0, 3, null, DiskCardGame.SpecialStatIcon.None, null, null, null, abilities, null, null, null, null, null, null, false, false, null, null, null, null, artwork, null, null, null, null, null, null);
     }
 
     private void AddBuffSpellCard()
     {
-        List<GemType> l = new List<GemType>()
+        List<GemType> gems = new List<GemType>()
         {
             GemType.Orange
         };
@@ -55,14 +55,14 @@ public partial class Plugin : BaseUnityPlugin
         Texture2D artwork = new Texture2D(2, 2);
         ImageConversion.LoadImage(artwork, tex);
         // The true flag, 0 power and 0 health and the spell stat icon mark this as a spell. The
-        // single orange gem in l is its gem cost, and the targeted special ability lets the player
+        // single orange gem in gems is its gem cost, and the targeted special ability lets the player
         // pick a slot for the buff.
-        NewCard.Add("BuffSpell", "Stim Spell", 0, 0, new List<CardMetaCategory> { CardMetaCategory.GBCPlayable, CardMetaCategory.Part3Random }, DiskCardGame.CardComplexity.Advanced, CardTemple.Wizard, "e", true, 0, 0, 0, l, Sigils.GlobalSpellAbility.Instance.statIconInfo.iconType, null, null, null, abilities, null, new List<SpecialAbilityIdentifier> { Sigils.TargetedSpellAbility.Instance.id }, null, null, null, null, false, false, null, null, null, null, artwork, null, null, null, null, null, null);
+        NewCard.Add("BuffSpell", "Stim Spell", 0, 0, new List<CardMetaCategory> { CardMetaCategory.GBCPlayable, CardMetaCategory.Part3Random }, DiskCardGame.CardComplexity.Advanced, CardTemple.Wizard, "e", true, 0, 0, 0, gems, Sigils.GlobalSpellAbility.Instance.statIconInfo.iconType, null, null, null, abilities, null, new List<SpecialAbilityIdentifier> { Sigils.TargetedSpellAbility.Instance.id }, null, null, null, null, false, false, null, null, null, null, artwork, null, null, null, null, null, null);
     }
 
     private void AddMeteorSpellCard()
     {
-        List<GemType> l = new List<GemType>()
+        List<GemType> gems = new List<GemType>()
         {
             GemType.Blue
         };
@@ -75,12 +75,12 @@ public partial class Plugin : BaseUnityPlugin
         ImageConversion.LoadImage(artwork, tex);
         // Unlike the buff and transform spells, this uses the global spell ability, so it resolves
         // without asking for a target slot.
-        NewCard.Add("MeteorSpell", "Meteor Shower", 0, 0, new List<CardMetaCategory> { CardMetaCategory.GBCPlayable, CardMetaCategory.Part3Random }, DiskCardGame.CardComplexity.Advanced, CardTemple.Wizard, "e", true, 0, 0, 0, l, Sigils.GlobalSpellAbility.Instance.statIconInfo.iconType, null, null, null, abilities, null, new List<SpecialAbilityIdentifier> { Sigils.GlobalSpellAbility.Instance.id }, null, null, null, null, false, false, null, null, null, null, artwork, null, null, null, null, null, null);
+        NewCard.Add("MeteorSpell", "Meteor Shower", 0, 0, new List<CardMetaCategory> { CardMetaCategory.GBCPlayable, CardMetaCategory.Part3Random }, DiskCardGame.CardComplexity.Advanced, CardTemple.Wizard, "e", true, 0, 0, 0, gems, Sigils.GlobalSpellAbility.Instance.statIconInfo.iconType, null, null, null, abilities, null, new List<SpecialAbilityIdentifier> { Sigils.GlobalSpellAbility.Instance.id }, null, null, null, null, false, false, null, null, null, null, artwork, null, null, null, null, null, null);
     }
 
     private void AddStoatedSpellCard()
     {
-        List<GemType> l = new List<GemType>()
+        List<GemType> gems = new List<GemType>()
         {
             GemType.Green
         };
@@ -93,7 +93,7 @@ public partial class Plugin : BaseUnityPlugin
         ImageConversion.LoadImage(artwork, tex);
         // The internal name "TransformSpell" differs from the artwork name "stoated"; other code
         // that looks the card up must use the first argument.
-        NewCard.Add("TransformSpell", "Transform", 0, 0, new List<CardMetaCategory> { CardMetaCategory.GBCPlayable, CardMetaCategory.Part3Random }, DiskCardGame.CardComplexity.Advanced, CardTemple.Wizard, "e", true, 0, 0, 0, l, Sigils.GlobalSpellAbility.Instance.statIconInfo.iconType, null, null, null, abilities, null, new List<SpecialAbilityIdentifier> { Sigils.TargetedSpellAbility.Instance.id }, null, null, null, null, false, false, null, null, null, null, artwork, null, null, null, null, null, null);
+        NewCard.Add("TransformSpell", "Transform", 0, 0, new List<CardMetaCategory> { CardMetaCategory.GBCPlayable, CardMetaCategory.Part3Random }, DiskCardGame.CardComplexity.Advanced, CardTemple.Wizard, "e", true, 0, 0, 0, gems, Sigils.GlobalSpellAbility.Instance.statIconInfo.iconType, null, null, null, abilities, null, new List<SpecialAbilityIdentifier> { Sigils.TargetedSpellAbility.Instance.id }, null, null, null, null, false, false, null, null, null, null, artwork, null, null, null, null, null, null);
     }
 
     private void AddDieSpellCard()
