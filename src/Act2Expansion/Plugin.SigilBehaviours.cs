@@ -114,20 +114,20 @@ namespace Act2Expansion
                         // The card being placed right now (ChoosingSlotCard) is left out, so it is
                         // not destroyed mid-placement. FindAll returns a separate list, so
                         // removing cards from the hand does not disturb this loop.
-                        List<PlayableCard> list2 = Singleton<PlayerHand>.Instance.CardsInHand.FindAll((PlayableCard x) => x != Singleton<PlayerHand>.Instance.ChoosingSlotCard);
+                        List<PlayableCard> toDiscard = Singleton<PlayerHand>.Instance.CardsInHand.FindAll((PlayableCard x) => x != Singleton<PlayerHand>.Instance.ChoosingSlotCard);
                         // Index 0 is handled and then removed each pass, so the loop ends once
                         // every collected card is gone. An empty hand skips it entirely.
-                        while (list2.Count > 0)
+                        while (toDiscard.Count > 0)
                         {
                             // Interaction is turned off first so the player cannot grab a card
                             // that is already dying.
-                            list2[0].SetInteractionEnabled(false);
-                            list2[0].Anim.PlayDeathAnimation(true);
+                            toDiscard[0].SetInteractionEnabled(false);
+                            toDiscard[0].Anim.PlayDeathAnimation(true);
                             // The 1-second delay leaves time for the death animation before the
                             // object is destroyed.
-                            Destroy(list2[0].gameObject, 1f);
-                            Singleton<PlayerHand>.Instance.RemoveCardFromHand(list2[0]);
-                            list2.RemoveAt(0);
+                            Destroy(toDiscard[0].gameObject, 1f);
+                            Singleton<PlayerHand>.Instance.RemoveCardFromHand(toDiscard[0]);
+                            toDiscard.RemoveAt(0);
                         }
                         yield return new WaitForSeconds(1f);
                         // Edaxio takes slot 2, which the wipe above has emptied.
@@ -285,14 +285,14 @@ namespace Act2Expansion
 
                         yield return new WaitForSeconds(0.02f);
                         Log.LogWarning("Triggered");
-                        List<PlayableCard> list2 = Singleton<PlayerHand>.Instance.CardsInHand.FindAll((PlayableCard x) => x != Singleton<PlayerHand>.Instance.ChoosingSlotCard);
-                        while (list2.Count > 0)
+                        List<PlayableCard> toDiscard = Singleton<PlayerHand>.Instance.CardsInHand.FindAll((PlayableCard x) => x != Singleton<PlayerHand>.Instance.ChoosingSlotCard);
+                        while (toDiscard.Count > 0)
                         {
-                            list2[0].SetInteractionEnabled(false);
-                            list2[0].Anim.PlayDeathAnimation(true);
-                            Destroy(list2[0].gameObject, 1f);
-                            Singleton<PlayerHand>.Instance.RemoveCardFromHand(list2[0]);
-                            list2.RemoveAt(0);
+                            toDiscard[0].SetInteractionEnabled(false);
+                            toDiscard[0].Anim.PlayDeathAnimation(true);
+                            Destroy(toDiscard[0].gameObject, 1f);
+                            Singleton<PlayerHand>.Instance.RemoveCardFromHand(toDiscard[0]);
+                            toDiscard.RemoveAt(0);
                         }
                         yield return base.LearnAbility(0.5f);
                         // Breaking out after the first match means the hand is cleared only once
@@ -311,14 +311,14 @@ namespace Act2Expansion
         {
             yield return this.PreSuccessfulTriggerSequence();
             yield return new WaitForSeconds(0.25f);
-            List<PlayableCard> list2 = Singleton<PlayerHand>.Instance.CardsInHand.FindAll((PlayableCard x) => x != Singleton<PlayerHand>.Instance.ChoosingSlotCard);
-            while (list2.Count > 0)
+            List<PlayableCard> toDiscard = Singleton<PlayerHand>.Instance.CardsInHand.FindAll((PlayableCard x) => x != Singleton<PlayerHand>.Instance.ChoosingSlotCard);
+            while (toDiscard.Count > 0)
             {
-                list2[0].SetInteractionEnabled(false);
-                list2[0].Anim.PlayDeathAnimation(true);
-                Destroy(list2[0].gameObject, 1f);
-                Singleton<PlayerHand>.Instance.RemoveCardFromHand(list2[0]);
-                list2.RemoveAt(0);
+                toDiscard[0].SetInteractionEnabled(false);
+                toDiscard[0].Anim.PlayDeathAnimation(true);
+                Destroy(toDiscard[0].gameObject, 1f);
+                Singleton<PlayerHand>.Instance.RemoveCardFromHand(toDiscard[0]);
+                toDiscard.RemoveAt(0);
             }
             yield return base.LearnAbility(0.5f);
         }
@@ -513,14 +513,14 @@ namespace Act2Expansion
             {
                 yield return base.PreSuccessfulTriggerSequence();
                 yield return new WaitForSeconds(0.25f);
-                List<PlayableCard> list2 = Singleton<PlayerHand>.Instance.CardsInHand.FindAll((PlayableCard x) => x != Singleton<PlayerHand>.Instance.ChoosingSlotCard);
-                while (list2.Count > 0)
+                List<PlayableCard> toDiscard = Singleton<PlayerHand>.Instance.CardsInHand.FindAll((PlayableCard x) => x != Singleton<PlayerHand>.Instance.ChoosingSlotCard);
+                while (toDiscard.Count > 0)
                 {
-                    list2[0].SetInteractionEnabled(false);
-                    list2[0].Anim.PlayDeathAnimation(true);
-                    Destroy(list2[0].gameObject, 1f);
-                    Singleton<PlayerHand>.Instance.RemoveCardFromHand(list2[0]);
-                    list2.RemoveAt(0);
+                    toDiscard[0].SetInteractionEnabled(false);
+                    toDiscard[0].Anim.PlayDeathAnimation(true);
+                    Destroy(toDiscard[0].gameObject, 1f);
+                    Singleton<PlayerHand>.Instance.RemoveCardFromHand(toDiscard[0]);
+                    toDiscard.RemoveAt(0);
                 }
                 yield return base.LearnAbility(0.5f);
                 // Nothing past the hand discard happens unless both middle slots, 1 and 2, are

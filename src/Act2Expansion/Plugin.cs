@@ -45,29 +45,29 @@ public partial class Plugin : BaseUnityPlugin
             tex.LoadImage(pngbytes);
             // Pivot 0.5/0.5 centers the sprite, and 100 pixels per unit means a 100-pixel-wide
             // icon spans one world unit.
-            var energySprite = Sprite.Create(tex,
+            var icon = Sprite.Create(tex,
                 new Rect(0, 0, tex.width, tex.height),
                 new Vector2(0.5f, 0.5f), 100f);
-            AbilityInfo Createactivatedbone = ScriptableObject.CreateInstance<AbilityInfo>();
+            AbilityInfo GiveDeathSpell = ScriptableObject.CreateInstance<AbilityInfo>();
             
-            Createactivatedbone.powerLevel = 5;
-            Createactivatedbone.rulebookName = "GiveDeathSpell";
-            Createactivatedbone.rulebookDescription = "Pay 3 Bones to gain 1 Colorbomb Spell in your Hand.";
-            Createactivatedbone.metaCategories = new List<AbilityMetaCategory>{
+            GiveDeathSpell.powerLevel = 5;
+            GiveDeathSpell.rulebookName = "GiveDeathSpell";
+            GiveDeathSpell.rulebookDescription = "Pay 3 Bones to gain 1 Colorbomb Spell in your Hand.";
+            GiveDeathSpell.metaCategories = new List<AbilityMetaCategory>{
                 AbilityMetaCategory.Part1Rulebook,
                 AbilityMetaCategory.Part1Modular
             };
-            Createactivatedbone.pixelIcon = energySprite;
-            Createactivatedbone.activated = true;
+            GiveDeathSpell.pixelIcon = icon;
+            GiveDeathSpell.activated = true;
                 
             // The handler type passed here is the behaviour that runs the ability, so it must
             // match the rulebook text set above.
-            NewAbility Createactivatedonegivedeath = new NewAbility(Createactivatedbone, typeof(Givediespell), tex, null);
+            NewAbility GiveDeathSpellnew = new NewAbility(GiveDeathSpell, typeof(Givediespell), tex, null);
             // Copies the ability id assigned at registration into the handler's static field, so
             // the handler can refer to its own ability. It must run after NewAbility is built,
             // because the id only exists from then on.
-            Plugin.Givediespell.ability = Createactivatedonegivedeath.ability;
-            return Createactivatedonegivedeath;
+            Plugin.Givediespell.ability = GiveDeathSpellnew.ability;
+            return GiveDeathSpellnew;
         }
     /// <summary>
     /// Registers the sigil whose text says a card given it draws 1 extra card until that card dies.
@@ -79,7 +79,7 @@ public partial class Plugin : BaseUnityPlugin
             var pngbytes = File.ReadAllBytes(Path.Combine(base.Info.Location.Replace($"{PluginName}.dll", ""), "Artwork/ambidextrous_ability.png"));
             var tex = new Texture2D(2, 2);
             tex.LoadImage(pngbytes);
-            var energySprite = Sprite.Create(tex,
+            var icon = Sprite.Create(tex,
                 new Rect(0, 0, tex.width, tex.height),
                 new Vector2(0.5f, 0.5f), 100f);
             AbilityInfo boonDrawMore = ScriptableObject.CreateInstance<AbilityInfo>();
@@ -91,7 +91,7 @@ public partial class Plugin : BaseUnityPlugin
                 AbilityMetaCategory.Part1Rulebook,
                 AbilityMetaCategory.Part1Modular
             };
-            boonDrawMore.pixelIcon = energySprite;
+            boonDrawMore.pixelIcon = icon;
             
             // Each NewAbility gets its own AbilityInfo instance and its own texture object, even
             // when two abilities load the same file.
@@ -109,7 +109,7 @@ public partial class Plugin : BaseUnityPlugin
             var pngbytes = File.ReadAllBytes(Path.Combine(base.Info.Location.Replace($"{PluginName}.dll", ""), "Artwork/ambidextrous_ability.png"));
             var tex = new Texture2D(2, 2);
             tex.LoadImage(pngbytes);
-            var energySprite = Sprite.Create(tex,
+            var icon = Sprite.Create(tex,
                 new Rect(0, 0, tex.width, tex.height),
                 new Vector2(0.5f, 0.5f), 100f);
             AbilityInfo drawperma = ScriptableObject.CreateInstance<AbilityInfo>();
@@ -121,7 +121,7 @@ public partial class Plugin : BaseUnityPlugin
                 AbilityMetaCategory.Part1Rulebook,
                 AbilityMetaCategory.Part1Modular
             };
-            drawperma.pixelIcon = energySprite;
+            drawperma.pixelIcon = icon;
             
             NewAbility drawpermanew = new NewAbility(drawperma, typeof(Ambidextrous), tex, null);
             Plugin.Ambidextrous.ability = drawpermanew.ability;
@@ -136,7 +136,7 @@ public partial class Plugin : BaseUnityPlugin
             var pngbytes = File.ReadAllBytes(Path.Combine(base.Info.Location.Replace($"{PluginName}.dll", ""), "Artwork/byteflipability.png"));
             var tex = new Texture2D(2, 2);
             tex.LoadImage(pngbytes);
-            var energySprite = Sprite.Create(tex,
+            var icon = Sprite.Create(tex,
                 new Rect(0, 0, tex.width, tex.height),
                 new Vector2(0.5f, 0.5f), 100f);
             AbilityInfo Bitflip = ScriptableObject.CreateInstance<AbilityInfo>();
@@ -148,7 +148,7 @@ public partial class Plugin : BaseUnityPlugin
                 AbilityMetaCategory.Part1Rulebook,
                 AbilityMetaCategory.Part1Modular
             };
-            Bitflip.pixelIcon = energySprite;
+            Bitflip.pixelIcon = icon;
             
             NewAbility Bitflipnew = new NewAbility(Bitflip, typeof(Byteflip), tex, null);
             Plugin.Byteflip.ability = Bitflipnew.ability;
@@ -162,7 +162,7 @@ public partial class Plugin : BaseUnityPlugin
         var pngbytes = File.ReadAllBytes(Path.Combine(base.Info.Location.Replace($"{PluginName}.dll", ""), "Artwork/cellular.png"));
         var tex = new Texture2D(2, 2);
         tex.LoadImage(pngbytes);
-        var energySprite = Sprite.Create(tex,
+        var icon = Sprite.Create(tex,
             new Rect(0, 0, tex.width, tex.height),
             new Vector2(0.5f, 0.5f), 100f);
         AbilityInfo CelularSigil = ScriptableObject.CreateInstance<AbilityInfo>();
@@ -174,7 +174,7 @@ public partial class Plugin : BaseUnityPlugin
             AbilityMetaCategory.Part1Rulebook,
             AbilityMetaCategory.Part1Modular 
         };
-        CelularSigil.pixelIcon = energySprite;
+        CelularSigil.pixelIcon = icon;
         
         // The typeof argument names the handler class, not the local variable of the same name,
         // because a local variable cannot appear inside typeof.
@@ -191,7 +191,7 @@ public partial class Plugin : BaseUnityPlugin
             var pngbytes = File.ReadAllBytes(Path.Combine(base.Info.Location.Replace($"{PluginName}.dll", ""), "Artwork/Crypt.png"));
             var tex = new Texture2D(2, 2);
             tex.LoadImage(pngbytes);
-            var energySprite = Sprite.Create(tex,
+            var icon = Sprite.Create(tex,
                 new Rect(0, 0, tex.width, tex.height),
                 new Vector2(0.5f, 0.5f), 100f);
             AbilityInfo CryptSigil = ScriptableObject.CreateInstance<AbilityInfo>();
@@ -203,7 +203,7 @@ public partial class Plugin : BaseUnityPlugin
                 AbilityMetaCategory.Part1Rulebook,
                 AbilityMetaCategory.Part1Modular 
             };
-            CryptSigil.pixelIcon = energySprite;
+            CryptSigil.pixelIcon = icon;
             
             NewAbility CryptSigilnew = new NewAbility(CryptSigil, typeof(Crypt), tex, null);
             Plugin.Crypt.ability = CryptSigilnew.ability;
@@ -218,7 +218,7 @@ public partial class Plugin : BaseUnityPlugin
             var pngbytes = File.ReadAllBytes(Path.Combine(base.Info.Location.Replace($"{PluginName}.dll", ""), "Artwork/diespell.png"));
             var tex = new Texture2D(2, 2);
             tex.LoadImage(pngbytes);
-            var energySprite = Sprite.Create(tex,
+            var icon = Sprite.Create(tex,
                 new Rect(0, 0, tex.width, tex.height),
                 new Vector2(0.5f, 0.5f), 100f);
             AbilityInfo Diespell = ScriptableObject.CreateInstance<AbilityInfo>();
@@ -230,7 +230,7 @@ public partial class Plugin : BaseUnityPlugin
                 AbilityMetaCategory.Part1Rulebook,
                 AbilityMetaCategory.Part1Modular
             };
-            Diespell.pixelIcon = energySprite;
+            Diespell.pixelIcon = icon;
             
             NewAbility Diespellnew = new NewAbility(Diespell, typeof(Diespell), tex, null);
             Plugin.Diespell.ability = Diespellnew.ability;
@@ -245,7 +245,7 @@ public partial class Plugin : BaseUnityPlugin
             var pngbytes = File.ReadAllBytes(Path.Combine(base.Info.Location.Replace($"{PluginName}.dll", ""), "Artwork/boomsigil.png"));
             var tex = new Texture2D(2, 2);
             tex.LoadImage(pngbytes);
-            var energySprite = Sprite.Create(tex,
+            var icon = Sprite.Create(tex,
                 new Rect(0, 0, tex.width, tex.height),
                 new Vector2(0.5f, 0.5f), 100f);
             AbilityInfo DieExplode = ScriptableObject.CreateInstance<AbilityInfo>();
@@ -257,7 +257,7 @@ public partial class Plugin : BaseUnityPlugin
                 AbilityMetaCategory.Part1Rulebook,
                 AbilityMetaCategory.Part1Modular
             };
-            DieExplode.pixelIcon = energySprite;
+            DieExplode.pixelIcon = icon;
             
             NewAbility DieExplodenew = new NewAbility(DieExplode, typeof(DieThenExplode), tex, null);
             Plugin.DieThenExplode.ability = DieExplodenew.ability;
@@ -271,7 +271,7 @@ public partial class Plugin : BaseUnityPlugin
         var pngbytes = File.ReadAllBytes(Path.Combine(base.Info.Location.Replace($"{PluginName}.dll", ""), "Artwork/draugrspawn.png"));
         var tex = new Texture2D(2, 2);
         tex.LoadImage(pngbytes);
-        var energySprite = Sprite.Create(tex,
+        var icon = Sprite.Create(tex,
             new Rect(0, 0, tex.width, tex.height),
             new Vector2(0.5f, 0.5f), 100f);
         AbilityInfo DraugerSummon = ScriptableObject.CreateInstance<AbilityInfo>();
@@ -283,7 +283,7 @@ public partial class Plugin : BaseUnityPlugin
             AbilityMetaCategory.Part1Rulebook,
             AbilityMetaCategory.Part1Modular
         };
-        DraugerSummon.pixelIcon = energySprite;
+        DraugerSummon.pixelIcon = icon;
         
         NewAbility DraugrSummonnew = new NewAbility(DraugerSummon, typeof(DraugrSummon), tex, null);
         Plugin.DraugrSummon.ability = DraugrSummonnew.ability;
@@ -298,7 +298,7 @@ public partial class Plugin : BaseUnityPlugin
             var pngbytes = File.ReadAllBytes(Path.Combine(base.Info.Location.Replace($"{PluginName}.dll", ""), "Artwork/bombdropsigil.png"));
             var tex = new Texture2D(2, 2);
             tex.LoadImage(pngbytes);
-            var energySprite = Sprite.Create(tex,
+            var icon = Sprite.Create(tex,
                 new Rect(0, 0, tex.width, tex.height),
                 new Vector2(0.5f, 0.5f), 100f);
             // The variable name follows the rulebook name, not the handler type.
@@ -311,7 +311,7 @@ public partial class Plugin : BaseUnityPlugin
                 AbilityMetaCategory.Part1Rulebook,
                 AbilityMetaCategory.Part1Modular
             };
-            SoaringSkyesExplode.pixelIcon = energySprite;
+            SoaringSkyesExplode.pixelIcon = icon;
             
             NewAbility SoaringSkyesExplodenew = new NewAbility(SoaringSkyesExplode, typeof(DropBombs), tex, null);
             Plugin.DropBombs.ability = SoaringSkyesExplodenew.ability;
@@ -326,25 +326,25 @@ public partial class Plugin : BaseUnityPlugin
         var pngbytes = File.ReadAllBytes(Path.Combine(base.Info.Location.Replace($"{PluginName}.dll", ""), "Artwork/killcards.png"));
         var tex = new Texture2D(2, 2);
         tex.LoadImage(pngbytes);
-        var energySprite = Sprite.Create(tex,
+        var icon = Sprite.Create(tex,
             new Rect(0, 0, tex.width, tex.height),
             new Vector2(0.5f, 0.5f), 100f);
-        AbilityInfo END1 = ScriptableObject.CreateInstance<AbilityInfo>();
+        AbilityInfo EdaxioTorso = ScriptableObject.CreateInstance<AbilityInfo>();
         
-        END1.powerLevel = 5;
-        END1.rulebookName = "EDAXIOOOOO";
-        END1.rulebookDescription = "When [creature] is united [Arms, Head, Torso, Legs], and the current turn ends the Tyrant shall be summoned.";
-        END1.metaCategories = new List<AbilityMetaCategory>{
+        EdaxioTorso.powerLevel = 5;
+        EdaxioTorso.rulebookName = "EDAXIOOOOO";
+        EdaxioTorso.rulebookDescription = "When [creature] is united [Arms, Head, Torso, Legs], and the current turn ends the Tyrant shall be summoned.";
+        EdaxioTorso.metaCategories = new List<AbilityMetaCategory>{
             AbilityMetaCategory.Part1Rulebook,
             AbilityMetaCategory.Part1Modular
         };
-        END1.pixelIcon = energySprite;
+        EdaxioTorso.pixelIcon = icon;
         
         // Connects the rulebook entry describing the united Arms, Head, Torso and Legs to the
         // EdaxioTorso handler.
-        NewAbility END1new = new NewAbility(END1, typeof(EdaxioTorso), tex, null);
-        Plugin.EdaxioTorso.ability = END1new.ability;
-        return END1new;
+        NewAbility EdaxioTorsonew = new NewAbility(EdaxioTorso, typeof(EdaxioTorso), tex, null);
+        Plugin.EdaxioTorso.ability = EdaxioTorsonew.ability;
+        return EdaxioTorsonew;
     }
     /// <summary>
     /// Registers the ritual ability, with the rulebook name EDAXIOOOOO2, against the EdaxioEgg
@@ -355,25 +355,25 @@ public partial class Plugin : BaseUnityPlugin
             var pngbytes = File.ReadAllBytes(Path.Combine(base.Info.Location.Replace($"{PluginName}.dll", ""), "Artwork/killcards.png"));
             var tex = new Texture2D(2, 2);
             tex.LoadImage(pngbytes);
-            var energySprite = Sprite.Create(tex,
+            var icon = Sprite.Create(tex,
                 new Rect(0, 0, tex.width, tex.height),
                 new Vector2(0.5f, 0.5f), 100f);
-            AbilityInfo END2 = ScriptableObject.CreateInstance<AbilityInfo>();
+            AbilityInfo EdaxioEgg = ScriptableObject.CreateInstance<AbilityInfo>();
             
-            END2.powerLevel = 5;
-            END2.rulebookName = "EDAXIOOOOO2";
+            EdaxioEgg.powerLevel = 5;
+            EdaxioEgg.rulebookName = "EDAXIOOOOO2";
             // The bracketed order Green, Orange, Egg, Blue is only rulebook text; the handler
             // decides whether order matters.
-            END2.rulebookDescription = "When the Ritual commences [Green, Orange, Egg, Blue], and the current turn ends the Tyrant shall be summoned.";
-            END2.metaCategories = new List<AbilityMetaCategory>{
+            EdaxioEgg.rulebookDescription = "When the Ritual commences [Green, Orange, Egg, Blue], and the current turn ends the Tyrant shall be summoned.";
+            EdaxioEgg.metaCategories = new List<AbilityMetaCategory>{
                 AbilityMetaCategory.Part1Rulebook,
                 AbilityMetaCategory.Part1Modular
             };
-            END2.pixelIcon = energySprite;
+            EdaxioEgg.pixelIcon = icon;
             
-            NewAbility END2new = new NewAbility(END2, typeof(EdaxioEgg), tex, null);
-            Plugin.EdaxioEgg.ability = END2new.ability;
-            return END2new;
+            NewAbility EdaxioEggnew = new NewAbility(EdaxioEgg, typeof(EdaxioEgg), tex, null);
+            Plugin.EdaxioEgg.ability = EdaxioEggnew.ability;
+            return EdaxioEggnew;
         }
     /// <summary>
     /// Registers the Bait ability under the ElkBaitSpell handler; the rulebook name is only "Bait".
@@ -383,7 +383,7 @@ public partial class Plugin : BaseUnityPlugin
             var pngbytes = File.ReadAllBytes(Path.Combine(base.Info.Location.Replace($"{PluginName}.dll", ""), "Artwork/bait.png"));
             var tex = new Texture2D(2, 2);
             tex.LoadImage(pngbytes);
-            var energySprite = Sprite.Create(tex,
+            var icon = Sprite.Create(tex,
                 new Rect(0, 0, tex.width, tex.height),
                 new Vector2(0.5f, 0.5f), 100f);
             AbilityInfo Bait = ScriptableObject.CreateInstance<AbilityInfo>();
@@ -395,7 +395,7 @@ public partial class Plugin : BaseUnityPlugin
                 AbilityMetaCategory.Part1Rulebook,
                 AbilityMetaCategory.Part1Modular
             };
-            Bait.pixelIcon = energySprite;
+            Bait.pixelIcon = icon;
             
             NewAbility Baitnew = new NewAbility(Bait, typeof(ElkBaitSpell), tex, null);
             Plugin.ElkBaitSpell.ability = Baitnew.ability;
@@ -410,7 +410,7 @@ public partial class Plugin : BaseUnityPlugin
             var pngbytes = File.ReadAllBytes(Path.Combine(base.Info.Location.Replace($"{PluginName}.dll", ""), "Artwork/disturbedsigil.png"));
             var tex = new Texture2D(2, 2);
             tex.LoadImage(pngbytes);
-            var energySprite = Sprite.Create(tex,
+            var icon = Sprite.Create(tex,
                 new Rect(0, 0, tex.width, tex.height),
                 new Vector2(0.5f, 0.5f), 100f);
             AbilityInfo GravestoneSigil = ScriptableObject.CreateInstance<AbilityInfo>();
@@ -422,7 +422,7 @@ public partial class Plugin : BaseUnityPlugin
                 AbilityMetaCategory.Part1Rulebook,
                 AbilityMetaCategory.Part1Modular
             };
-            GravestoneSigil.pixelIcon = energySprite;
+            GravestoneSigil.pixelIcon = icon;
             
             NewAbility GravestoneNew = new NewAbility(GravestoneSigil, typeof(Gravestone), tex, null);
             Plugin.Gravestone.ability = GravestoneNew.ability;
@@ -437,7 +437,7 @@ public partial class Plugin : BaseUnityPlugin
         var pngbytes = File.ReadAllBytes(Path.Combine(base.Info.Location.Replace($"{PluginName}.dll", ""), "Artwork/chaosorb_ability.png"));
         var tex = new Texture2D(2, 2);
         tex.LoadImage(pngbytes);
-        var energySprite = Sprite.Create(tex,
+        var icon = Sprite.Create(tex,
             new Rect(0, 0, tex.width, tex.height),
             new Vector2(0.5f, 0.5f), 100f);
         AbilityInfo OrbofChaos = ScriptableObject.CreateInstance<AbilityInfo>();
@@ -449,7 +449,7 @@ public partial class Plugin : BaseUnityPlugin
                     AbilityMetaCategory.Part1Rulebook,
                     AbilityMetaCategory.Part1Modular
                 };
-        OrbofChaos.pixelIcon = energySprite;
+        OrbofChaos.pixelIcon = icon;
                 
         NewAbility OrbofChaosnew = new NewAbility(OrbofChaos, typeof(ChaosOrb), tex, null);
                 
@@ -465,7 +465,7 @@ public partial class Plugin : BaseUnityPlugin
         var pngbytes = File.ReadAllBytes(Path.Combine(base.Info.Location.Replace($"{PluginName}.dll", ""), "Artwork/killcards.png"));
         var tex = new Texture2D(2, 2);
         tex.LoadImage(pngbytes);
-        var energySprite = Sprite.Create(tex,
+        var icon = Sprite.Create(tex,
             new Rect(0, 0, tex.width, tex.height),
             new Vector2(0.5f, 0.5f), 100f);
         AbilityInfo Jormugandr = ScriptableObject.CreateInstance<AbilityInfo>();
@@ -479,7 +479,7 @@ public partial class Plugin : BaseUnityPlugin
                     AbilityMetaCategory.Part1Rulebook,
                     AbilityMetaCategory.Part1Modular
                 };
-        Jormugandr.pixelIcon = energySprite;
+        Jormugandr.pixelIcon = icon;
                 
         NewAbility Jormugandrnew = new NewAbility(Jormugandr, typeof(JǫrmungandrKillHand), tex, null);
                 
@@ -495,7 +495,7 @@ public partial class Plugin : BaseUnityPlugin
         var pngbytes = File.ReadAllBytes(Path.Combine(base.Info.Location.Replace($"{PluginName}.dll", ""), "Artwork/beneath.png"));
         var tex = new Texture2D(2, 2);
         tex.LoadImage(pngbytes);
-        var energySprite = Sprite.Create(tex,
+        var icon = Sprite.Create(tex,
             new Rect(0, 0, tex.width, tex.height),
             new Vector2(0.5f, 0.5f), 100f);
         AbilityInfo Jormugandrmove = ScriptableObject.CreateInstance<AbilityInfo>();
@@ -507,7 +507,7 @@ public partial class Plugin : BaseUnityPlugin
                     AbilityMetaCategory.Part1Rulebook,
                     AbilityMetaCategory.Part1Modular
                 };
-        Jormugandrmove.pixelIcon = energySprite;
+        Jormugandrmove.pixelIcon = icon;
                 
         NewAbility Jormugandrmovenew = new NewAbility(Jormugandrmove, typeof(Jǫrmungandrmove), tex, null);
                 
@@ -523,7 +523,7 @@ public partial class Plugin : BaseUnityPlugin
         var pngbytes = File.ReadAllBytes(Path.Combine(base.Info.Location.Replace($"{PluginName}.dll", ""), "Artwork/splitting_sigil.png"));
         var tex = new Texture2D(2, 2);
         tex.LoadImage(pngbytes);
-        var energySprite = Sprite.Create(tex,
+        var icon = Sprite.Create(tex,
             new Rect(0, 0, tex.width, tex.height),
             new Vector2(0.5f, 0.5f), 100f);
         AbilityInfo Magetosis = ScriptableObject.CreateInstance<AbilityInfo>();
@@ -535,7 +535,7 @@ public partial class Plugin : BaseUnityPlugin
                     AbilityMetaCategory.Part1Rulebook,
                     AbilityMetaCategory.Part1Modular
                 };
-        Magetosis.pixelIcon = energySprite;
+        Magetosis.pixelIcon = icon;
                 
         // The local AbilityInfo is also called Magetosis, but inside typeof the name still
         // resolves to the handler class, as with the Cellular sigil.
